@@ -6,8 +6,9 @@ public class CharacterBase : MonoBehaviour
 
     public int AutoInit = -1;
     public int AutoInit_UI = -1;
-    public CharacterController Controller;
+    public PlayerController Controller;
     public CharacterControllerUI ControllerUI;
+    public LineRenderer Line_UI;
 
     public void Init(int ind, bool isUI, bool isMPScore, int connectedPlayerIndex = -1)
     {
@@ -31,6 +32,11 @@ public class CharacterBase : MonoBehaviour
                 ControllerUI.Init(charInfo, ind, isMPScore);
             }
         }
+    }
+
+    public void ReInit(int id, bool isUI)
+    {
+        Init(id, isUI, false);
     }
 
     // Use this for initialization

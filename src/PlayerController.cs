@@ -59,6 +59,11 @@ public class PlayerController : MonoBehaviour
     }
 
 
+    public void Init(CharacterInfo charInfo, int ind, int connectedPlayerIndex)
+    {
+        throw new NotImplementedException();
+    }
+
     //Bind the Single Touch input and delegates
     public void BindInputController(Controller inputController)
     {

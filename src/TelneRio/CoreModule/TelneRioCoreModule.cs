@@ -37,7 +37,7 @@ namespace TelneRio.CoreModule
 		public void Initialize ()
 		{
 			formatter = new SaveLoadDirectFormatter();
-			saveLoadConfig = new SaveLoadConfig ();
+			saveLoadConfig = Coredian.Data.Serialization.JsonSerializer.instance.Deserialize(typeof(SaveLoadConfig), Core.Data.Config.GetContainer("saveLoad/configuration")) as SaveLoadConfig;
 
             // Replaces the table built by the Saver constructor, so only providers listed in the
             // config are registered afterwards.
@@ -52,6 +52,7 @@ namespace TelneRio.CoreModule
 					}
 				}
 			}
+			defaultProvider = providers[saveLoadConfig.defaultProvider];
         }
 
         #region Smart SaveLoadCore

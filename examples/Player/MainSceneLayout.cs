@@ -1,0 +1,10 @@
+// MainScene as the engine would load it: its objects, their components and how their fields point.
+using System;
+
+public static class MainSceneLayout
+{
+    public static void Build()
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+public class ButtonManager : MonoBehaviour
+{
+    public static ButtonManager Instance { get; private set; }
+
+    public HighlightController highlightController;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void UpdateHighlight(MenuNavButton button)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// What the displays and controllers of a character need to know about it.
+/// </summary>
+public class CharacterInfo
+{
+    public int Id;
+    public string Name;
+}

@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// One player's input: a touch on this device, or a connected phone.
+/// </summary>
+public class Controller
+{
+    public event Action onInputDown;
+    public event Action onInputUp;
+    public event Action onControllerDisconnected;
+}

@@ -1,0 +1,5 @@
+public enum GameMode
+{
+    GameMode_SinglePlayer,
+    GameMode_MultiPlayer
+}

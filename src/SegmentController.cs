@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+public class SegmentController : MonoBehaviour
+{
+    public void Pass()
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+/// <summary>
+/// The host's side of local multiplayer.
+/// </summary>
+public class Server
+{
+}

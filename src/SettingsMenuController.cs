@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Settings screen. Needs a PopupController on the same object.
+/// </summary>
+public class SettingsMenuController : MonoBehaviour
+{
+    public Action ActionOnShow;
+
+    public void Show()
+    {
+        GetComponent<PopupController>().Show(ActionOnShow);
+    }
+
+    public void Hide(Action onHidden)
+    {
+        GetComponent<PopupController>().Hide(onHidden);
+    }
+}

@@ -1,0 +1,39 @@
+// Stand-in for the Unity engine's networking messages: the integer and string messages the local
+// multiplayer code passes around (the transport itself is in Networking.cs).
+namespace UnityEngine.Networking
+{
+    public abstract class MessageBase
+    {
+    }
+}
+
+namespace UnityEngine.Networking.NetworkSystem
+{
+    public class IntegerMessage : MessageBase
+    {
+        public int value;
+
+        public IntegerMessage()
+        {
+        }
+
+        public IntegerMessage(int v)
+        {
+            value = v;
+        }
+    }
+
+    public class StringMessage : MessageBase
+    {
+        public string value;
+
+        public StringMessage()
+        {
+        }
+
+        public StringMessage(string v)
+        {
+            value = v;
+        }
+    }
+}

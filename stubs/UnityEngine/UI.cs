@@ -1,0 +1,105 @@
+// Stand-in for the Unity engine's UI system (UnityEngine.UI and UnityEngine.EventSystems): the
+// graphics keep their state (text, colour, fill, texture) and draw nothing; Selectable and the
+// event interfaces are what the more-games buttons build on.
+using System;
+
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData
+    {
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+    }
+
+    public interface IEventSystemHandler
+    {
+    }
+
+    public interface IPointerClickHandler : IEventSystemHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+
+    public interface IUpdateSelectedHandler : IEventSystemHandler
+    {
+        void OnUpdateSelected(BaseEventData eventData);
+    }
+
+    public interface ISubmitHandler : IEventSystemHandler
+    {
+        void OnSubmit(BaseEventData eventData);
+    }
+
+    public interface ISelectHandler : IEventSystemHandler
+    {
+        void OnSelect(BaseEventData eventData);
+    }
+
+    public interface IDeselectHandler : IEventSystemHandler
+    {
+        void OnDeselect(BaseEventData eventData);
+    }
+
+    public class UIBehaviour : MonoBehaviour
+    {
+        protected virtual void Awake()
+        {
+        }
+
+        protected virtual void OnDestroy()
+        {
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    using UnityEngine.EventSystems;
+
+    public class Graphic : UIBehaviour
+    {
+        public Color color = Color.white;
+
+        /// <summary>The alpha the last CrossFadeAlpha faded to (applied at once: nothing animates).</summary>
+        public float CrossFadeTargetAlpha = 1f;
+
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
+        {
+            CrossFadeTargetAlpha = alpha;
+        }
+    }
+
+    public class Text : Graphic
+    {
+        public string text = "";
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1f;
+    }
+
+    public class RawImage : Graphic
+    {
+        public Texture texture;
+    }
+
+    /// <summary>Tracks whether it is selected (OnSelect / OnDeselect).</summary>
+    public class Selectable : UIBehaviour, ISelectHandler, IDeselectHandler
+    {
+        public bool IsSelected;
+
+        public virtual void OnSelect(BaseEventData eventData)
+        {
+            IsSelected = true;
+        }
+
+        public virtual void OnDeselect(BaseEventData eventData)
+        {
+            IsSelected = false;
+        }
+    }
+}
