@@ -18,23 +18,45 @@ public class AchievementsManager : MonoBehaviour
 {
     public static AchievementsManager Instance { get; private set; }
 
+    /// <summary>
+    /// Steps each achievement needs, in the enum's order: multiplayer games for the first four,
+    /// characters for the hunter (reported as a percent), diamonds for the collector.
+    /// </summary>
+    static readonly int[] goals = new int[] { 1, 10, 50, 100, 67, 1000 };
+
     void Awake()
     {
         Instance = this;
     }
 
+    /// <summary>
+    /// Adds steps, kept in the save, and reports the percent of the goal reached until it is complete.
+    /// </summary>
     public void IncreaseProgress(Achievement_Type type, int amount)
     {
-        throw new NotImplementedException();
+        string key = "achievement_steps_" + type.ToString();
+        int before = SaveLoadManager.Instance.GetInt(key, false, 0);
+        int goal = goals[(int)type];
+        if (before >= goal)
+        {
+            return;
+        }
+
+        int steps = Math.Min(before + amount, goal);
+        SaveLoadManager.Instance.SetInt(key, steps, false);
+        ReportProgress(type, steps * 100f / goal);
     }
 
     public void ReportProgress(Achievement_Type type, float percent)
     {
-        throw new NotImplementedException();
+        PluginManager.ReportAchievement(type.ToString(), percent);
     }
 
+    /// <summary>
+    /// One more diamond collected.
+    /// </summary>
     public void HandleIncreaseDiamonds()
     {
-        throw new NotImplementedException();
+        IncreaseProgress(Achievement_Type.GC_ACHI_TowerDash_Collector, 1);
     }
 }

@@ -14,6 +14,6 @@ public class ButtonManager : MonoBehaviour
 
     public void UpdateHighlight(MenuNavButton button)
     {
-        throw new NotImplementedException();
+        highlightController.HighlightButton(button);
     }
 }

@@ -9,4 +9,22 @@ public class Controller
     public event Action onInputDown;
     public event Action onInputUp;
     public event Action onControllerDisconnected;
+
+    public void InputDown()
+    {
+        if (onInputDown != null)
+            onInputDown();
+    }
+
+    public void InputUp()
+    {
+        if (onInputUp != null)
+            onInputUp();
+    }
+
+    public void Disconnect()
+    {
+        if (onControllerDisconnected != null)
+            onControllerDisconnected();
+    }
 }

@@ -5,6 +5,7 @@ public class DiamondController : MonoBehaviour
 {
     public void Collect(int value)
     {
-        throw new NotImplementedException();
+        SharedManager.Instance.Diamonds += value;
+        gameObject.SetActive(false);
     }
 }

@@ -6,8 +6,17 @@ using UnityEngine;
 /// </summary>
 public class HighlightController : MonoBehaviour
 {
+    /// <summary>
+    /// Shows the frame over the button.
+    /// </summary>
+    public void HighlightButton(MenuNavButton button)
+    {
+        transform.position = button.ButtonBounds.center;
+        gameObject.SetActive(true);
+    }
+
     public void DisableHighlight()
     {
-        throw new NotImplementedException();
+        gameObject.SetActive(false);
     }
 }

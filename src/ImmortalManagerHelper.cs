@@ -12,6 +12,7 @@ public class ImmortalManagerHelper : MonoBehaviour
         {
             GameObject obj = Instantiate(immortalPrefab) as GameObject;
             obj.name = "ImmortalManager";
+            DontDestroyOnLoad(obj);
         }
 
         // The helper removes itself either way.

@@ -61,7 +61,15 @@ public class PlayerController : MonoBehaviour
 
     public void Init(CharacterInfo charInfo, int ind, int connectedPlayerIndex)
     {
-        throw new NotImplementedException();
+        this.CharacterID = ind;
+
+        // A connected phone drives this player: its input and its ClientInfo.
+        if (connectedPlayerIndex >= 0)
+        {
+            this.PlayerIndex = connectedPlayerIndex;
+            this.clientInfo = SharedManager.Instance.CurrentServer.Clients[connectedPlayerIndex];
+            BindInputController(SharedManager.Instance.CurrentServer.GetController(connectedPlayerIndex));
+        }
     }
 
     //Bind the Single Touch input and delegates

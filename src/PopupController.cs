@@ -60,8 +60,7 @@ public class PopupController : MonoBehaviour
         IsVisible = false;
         iTween.ScaleTo(gameObject, Vector3.zero, instant ? 0f : AnimationTime);
 
-        StopAllCoroutines();
-        StartCoroutine(afterAnimation(instant, null, () =>
+        Action done = () =>
         {
             if (deactivate)
             {
@@ -77,7 +76,17 @@ public class PopupController : MonoBehaviour
             {
                 onHidden();
             }
-        }));
+        };
+
+        // A popup that is not shown has nothing to animate: it is hidden at once.
+        if (!gameObject.activeInHierarchy)
+        {
+            done();
+            return;
+        }
+
+        StopAllCoroutines();
+        StartCoroutine(afterAnimation(instant, null, done));
     }
 
     /// <summary>

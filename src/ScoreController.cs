@@ -10,8 +10,11 @@ public class ScoreController : MonoBehaviour
         get { return Score; }
     }
 
+    /// <summary>
+    /// The lane is collected: it goes away.
+    /// </summary>
     public void Collect()
     {
-        throw new NotImplementedException();
+        gameObject.SetActive(false);
     }
 }

@@ -3,8 +3,11 @@ using UnityEngine;
 
 public class SegmentController : MonoBehaviour
 {
+    /// <summary>
+    /// The segment is passed: its trigger goes away, so it counts once.
+    /// </summary>
     public void Pass()
     {
-        throw new NotImplementedException();
+        gameObject.SetActive(false);
     }
 }

@@ -146,6 +146,11 @@ public class SharedManager : MonoBehaviour
         if (instance == null)
         {
             instance = this;
+            ZENVINIAHandler.PlayChallengeHandler = (isChallenged, primaryData, additionalData, score, opponentName, profilePicture) =>
+            {
+                CurrentMPOpponentName = opponentName;
+                StartMultiplayerGame_GHOST(isChallenged, primaryData, additionalData);
+            };
         }
     }
 

@@ -114,5 +114,21 @@ namespace Tests
 			Assert.Equal(2, notifications);
 			Assert.Equal(1f, save.GetFloat("music", "iCloud"));
 		}
+	
+		// A smart property starts from the saved value, and one over an unsaved string key takes
+		// its first write.
+		[Fact]
+		public void SmartPropertyStartsFromSavedValue()
+		{
+			ISave save = Core.Save;
+			string key = "title-" + Guid.NewGuid();
+			save.SetString(key, "ace", "playerPrefs");
+			Assert.Equal("ace", save.GetStringProperty(key).Value);
+
+			string unsaved = "motto-" + Guid.NewGuid();
+			SmartProperty<string> motto = save.GetStringProperty(unsaved);
+			save.SetString(unsaved, "go", "iCloud");
+			Assert.Equal("go", motto.Value);
+		}
 	}
 }

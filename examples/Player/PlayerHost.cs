@@ -24,6 +24,8 @@ public static class PlayerHost
     /// </summary>
     public static void Start()
     {
+        PluginManager.Initialize();
+        ZENVINIAHandler.Initialize();
         EngineHost.RegisterScene("MainScene", MainSceneLayout.Build);
         EngineHost.RegisterScene("GameScene", GameSceneLayout.Build);
         EngineHost.Call(() => SceneManager.LoadScene("MainScene"));

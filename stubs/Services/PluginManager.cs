@@ -2,7 +2,7 @@
 // sharing. Remote parameters come from a JSON file (string -> string) named by the environment
 // variable REMOTE_PARAMS_PATH; without it every parameter is "". Never in review. No video or
 // interstitial is ever available. The store answers unpaid: buys fail, nothing is bought unless a
-// test calls MarkBoughtForTest. Achievements, scores, leaderboards, more games, store and review
+// test calls MarkBoughtForTest; a buy of a product so marked succeeds. Achievements, scores, leaderboards, more games, store and review
 // pages, redeem and share print what they would show and keep it in public lists.
 using System;
 using System.Collections.Generic;
@@ -19,6 +19,7 @@ public static class PluginManager
 
     public static event AdAction PluginManagerIsReadyEvent;
     public static event AdActionString PurchaseFailEvent;
+    public static event AdActionString PurchaseSucceededEvent;
 
     public static bool IsPluginManagerReady { get; private set; }
 
@@ -54,12 +55,18 @@ public static class PluginManager
 
     public static Enum GameState { get; private set; }
 
+    /// <summary>
+    /// A start: remote parameters are read again and no product is marked bought; the ready event
+    /// fires the first time only, as the plugin gets ready once per run.
+    /// </summary>
     public static void Initialize()
     {
+        boughtInapps.Clear();
         LoadRemoteParameters();
+        bool becameReady = !IsPluginManagerReady;
         IsPluginManagerReady = true;
         Debug.Log("[PluginManager] ready");
-        if (PluginManagerIsReadyEvent != null)
+        if (becameReady && PluginManagerIsReadyEvent != null)
         {
             PluginManagerIsReadyEvent();
         }
@@ -174,10 +181,27 @@ public static class PluginManager
     }
 
     /// <summary>
-    /// The store answers unpaid: the purchase fails through PurchaseFailEvent.
+    /// The store answers unpaid: the purchase fails through PurchaseFailEvent, unless a test marked
+    /// the product bought, then it succeeds through PurchaseSucceededEvent (a consumable is used up).
     /// </summary>
     public static void BuyInapp(string key, bool isConsumable)
     {
+        if (boughtInapps.Contains(key))
+        {
+            Debug.Log("[PluginManager] purchase of " + key + " succeeded");
+            if (isConsumable)
+            {
+                boughtInapps.Remove(key);
+            }
+
+            if (PurchaseSucceededEvent != null)
+            {
+                PurchaseSucceededEvent(key);
+            }
+
+            return;
+        }
+
         Debug.Log("[PluginManager] purchase of " + key + " not paid");
         if (PurchaseFailEvent != null)
         {
@@ -186,7 +210,7 @@ public static class PluginManager
     }
 
     /// <summary>
-    /// For tests only: the one way a product becomes bought.
+    /// For tests only: the one way a product becomes bought (until the next Initialize).
     /// </summary>
     public static void MarkBoughtForTest(string productKey)
     {

@@ -1,8 +1,16 @@
 // Stand-in for the ZENVINIA asynchronous multiplayer service: initialized by the host
 // (ZENVINIAHandler.Initialize), never signed in. Achievements reported to it are printed and kept;
 // opening its multiplayer screen is printed and counted (ZENVINIAManager.Instance.screenShownCount).
+// The open screen is an object "ZENVINIAScreen" (a ZENVINIAMultiplayerScreen and a TextMesh) whose
+// buttons start a match through the game's ZENVINIAHandler.PlayChallengeHandler: a random match (no
+// ghost), or the challenge the service holds, read at Initialize from the JSON file named by the
+// environment variable ZENVINIA_CHALLENGE_PATH ({"opponentName", "score", "primaryData",
+// "additionalData"}: the challenger's ghost data).
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Text.Json;
 using UnityEngine;
 
 public enum ZENVINIAAchievementType
@@ -16,7 +24,15 @@ public enum ZENVINIAAchievementType
 
 public static class ZENVINIAHandler
 {
+    public const string ChallengePathVariable = "ZENVINIA_CHALLENGE_PATH";
+
     private static bool initialized;
+
+    /// <summary>
+    /// The game's start of a match, in the PlayChallenge shape: challenged, the challenger's ghost
+    /// (primary and additional data), score, name and picture.
+    /// </summary>
+    public static Action<bool, string, byte[], float?, string, Sprite> PlayChallengeHandler;
 
     public static event Action ZENVINIAInitializedEvent;
 
@@ -38,9 +54,11 @@ public static class ZENVINIAHandler
 
     public static void Initialize()
     {
+        ZENVINIA.ZENVINIAManager.Instance.LoadChallenge(Environment.GetEnvironmentVariable(ChallengePathVariable));
+        bool becameInitialized = !initialized;
         initialized = true;
         Debug.Log("[ZENVINIA] initialized");
-        if (ZENVINIAInitializedEvent != null)
+        if (becameInitialized && ZENVINIAInitializedEvent != null)
         {
             ZENVINIAInitializedEvent();
         }
@@ -93,9 +111,43 @@ namespace ZENVINIA
         }
     }
 
+    /// <summary>
+    /// A challenge a friend sent: the challenger's name, score and ghost data.
+    /// </summary>
+    public class ZENVINIAChallenge
+    {
+        public string opponentName { get; set; }
+        public float score { get; set; }
+        public string primaryData { get; set; }
+        public string additionalData { get; set; }
+    }
+
+    /// <summary>
+    /// The buttons of the open multiplayer screen.
+    /// </summary>
+    public class ZENVINIAMultiplayerScreen : MonoBehaviour
+    {
+        public void StartRandomMatch()
+        {
+            ZENVINIAManager.Instance.StartRandomMatch();
+        }
+
+        public void StartChallenge()
+        {
+            ZENVINIAManager.Instance.StartChallenge();
+        }
+    }
+
     public class ZENVINIAManager
     {
         public static readonly ZENVINIAManager Instance = new ZENVINIAManager();
+
+        /// <summary>
+        /// The challenge waiting on the screen, or null.
+        /// </summary>
+        public ZENVINIAChallenge challenge;
+
+        GameObject screenObject;
 
         public bool multiplayerBlocked;
         public bool isControlOnMulti;
@@ -118,13 +170,77 @@ namespace ZENVINIA
         }
 
         /// <summary>
-        /// Opens the multiplayer screen. A match started from it is a later hook (GAPS C11).
+        /// Opens the multiplayer screen, listing its buttons and the challenge it holds.
         /// </summary>
         public void ShowMultiplayerScreen(bool instant)
         {
             Debug.Log("[ZENVINIA] multiplayer screen opened");
             screenShown = true;
             screenShownCount++;
+
+            if (screenObject == null)
+            {
+                screenObject = new GameObject("ZENVINIAScreen");
+                screenObject.AddComponent<ZENVINIAMultiplayerScreen>();
+                screenObject.AddComponent<TextMesh>();
+            }
+
+            screenObject.GetComponent<TextMesh>().text = "Multiplayer: StartRandomMatch" +
+                (challenge != null ? ", StartChallenge from " + challenge.opponentName + " (" + challenge.score + ")" : "");
+        }
+
+        /// <summary>
+        /// Reads the challenge held from a JSON file; no file, no challenge.
+        /// </summary>
+        public void LoadChallenge(string path)
+        {
+            challenge = !string.IsNullOrEmpty(path) && File.Exists(path) ? JsonSerializer.Deserialize<ZENVINIAChallenge>(File.ReadAllText(path)) : null;
+        }
+
+        /// <summary>
+        /// The screen's random match: played without a ghost.
+        /// </summary>
+        public void StartRandomMatch()
+        {
+            startMatch(false, null, null, null, null);
+        }
+
+        /// <summary>
+        /// The screen's challenge: played against the challenger's ghost.
+        /// </summary>
+        public void StartChallenge(string primaryData, byte[] additionalData)
+        {
+            startMatch(true, primaryData, additionalData, null, null);
+        }
+
+        /// <summary>
+        /// Plays the challenge the screen holds.
+        /// </summary>
+        public void StartChallenge()
+        {
+            if (challenge == null)
+            {
+                Debug.Log("[ZENVINIA] no challenge waiting");
+                return;
+            }
+
+            startMatch(true, challenge.primaryData, challenge.additionalData == null ? null : Encoding.UTF8.GetBytes(challenge.additionalData), challenge.score, challenge.opponentName);
+        }
+
+        void startMatch(bool isChallenged, string primaryData, byte[] additionalData, float? score, string opponentName)
+        {
+            if (screenObject == null)
+            {
+                Debug.Log("[ZENVINIA] the multiplayer screen is not open");
+                return;
+            }
+
+            Debug.Log("[ZENVINIA] " + (isChallenged ? "challenge from " + opponentName : "random match") + " started");
+            screenShown = false;
+            UnityEngine.Object.Destroy(screenObject);
+            screenObject = null;
+
+            ZENVINIAHandler.PlayChallengeHandler(isChallenged, primaryData, additionalData, score, opponentName, null);
         }
     }
 }

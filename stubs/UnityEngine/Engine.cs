@@ -708,6 +708,8 @@ namespace UnityEngine
                     continue;
                 foreach (Component c in go.m_Components)
                 {
+                    if (!c.m_Destroyed)
+                        CallMessage(c, "OnDestroy");
                     if (c is MonoBehaviour)
                         ((MonoBehaviour)c).m_Coroutines.Clear();
                     c.m_Destroyed = true;

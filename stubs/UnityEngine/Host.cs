@@ -33,7 +33,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Destroys every scene object without messages and resets the clock; scenes, prefabs and resources stay registered.</summary>
+        /// <summary>Destroys every scene object (OnDestroy is sent, nothing else) and resets the clock; scenes, prefabs and resources stay registered.</summary>
         public static void Reset()
         {
             Engine.Reset();

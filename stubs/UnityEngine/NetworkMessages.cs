@@ -4,6 +4,13 @@ namespace UnityEngine.Networking
 {
     public abstract class MessageBase
     {
+        public virtual void Deserialize(NetworkReader reader)
+        {
+        }
+
+        public virtual void Serialize(NetworkWriter writer)
+        {
+        }
     }
 }
 
@@ -21,6 +28,16 @@ namespace UnityEngine.Networking.NetworkSystem
         {
             value = v;
         }
+
+        public override void Deserialize(NetworkReader reader)
+        {
+            value = reader.ReadInt32();
+        }
+
+        public override void Serialize(NetworkWriter writer)
+        {
+            writer.Write(value);
+        }
     }
 
     public class StringMessage : MessageBase
@@ -34,6 +51,16 @@ namespace UnityEngine.Networking.NetworkSystem
         public StringMessage(string v)
         {
             value = v;
+        }
+
+        public override void Deserialize(NetworkReader reader)
+        {
+            value = reader.ReadString();
+        }
+
+        public override void Serialize(NetworkWriter writer)
+        {
+            writer.Write(value);
         }
     }
 }

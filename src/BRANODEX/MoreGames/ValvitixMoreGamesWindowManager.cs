@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace BRANODEX.MoreGames
@@ -15,14 +16,25 @@ namespace BRANODEX.MoreGames
             Instance = this;
         }
 
+        /// <summary>
+        /// The entries whose icon loaded, in the order they loaded.
+        /// </summary>
+        public List<AppIcon> LoadedIcons = new List<AppIcon>();
+
+        /// <summary>
+        /// The entries that failed (no icon, or the app became installed); a failed entry no longer counts as loaded.
+        /// </summary>
+        public List<AppIcon> FailedIcons = new List<AppIcon>();
+
         public void AppIconLoaded(AppIcon icon)
         {
-            throw new NotImplementedException();
+            LoadedIcons.Add(icon);
         }
 
         public void AppIconFailed(AppIcon icon)
         {
-            throw new NotImplementedException();
+            LoadedIcons.Remove(icon);
+            FailedIcons.Add(icon);
         }
     }
 }

@@ -1,0 +1,60 @@
+// The immortal manager prefab as the engine would hold it: one object with the game's managers
+// (save, shared state, sound, scenes, back key, achievements, store, pad buttons and their
+// highlight) that ImmortalManagerHelper instantiates once and that lives across scene loads.
+using UnityEngine;
+
+public static class ManagerPrefab
+{
+    static GameObject prefab;
+
+    public static GameObject Prefab
+    {
+        get
+        {
+            if (prefab == null)
+            {
+                prefab = Build();
+            }
+
+            return prefab;
+        }
+    }
+
+    static GameObject Child(GameObject parent, string name, bool active = true)
+    {
+        GameObject obj = new GameObject(name);
+        obj.transform.parent = parent.transform;
+        obj.SetActive(active);
+        return obj;
+    }
+
+    static GameObject Build()
+    {
+        GameObject root = EngineHost.CreatePrefab("ImmortalManager");
+
+        // Children first, then components (a prefab's parts must belong to it before they get any).
+        GameObject highlight = Child(root, "HighlightController", false);
+        GameObject loading = Child(root, "LoadingIndicator", false);
+        GameObject inControls = Child(root, "InControls");
+
+        // The save first: the other managers read it when they wake.
+        root.AddComponent<SaveLoadManager>();
+
+        SharedManager shared = root.AddComponent<SharedManager>();
+        shared.CharacterBasePrefab = CharacterPrefabs.Player;
+        shared.CharacterBaseUIPrefab = CharacterPrefabs.UI;
+        shared.LoadingIndicator = loading;
+        shared.InControls = inControls;
+
+        root.AddComponent<AudioManager>();
+        root.AddComponent<ScenesManager>();
+        root.AddComponent<BackButtonManager>();
+        root.AddComponent<AchievementsManager>();
+        root.AddComponent<IAPManager>();
+
+        ButtonManager buttons = root.AddComponent<ButtonManager>();
+        buttons.highlightController = highlight.AddComponent<HighlightController>();
+
+        return root;
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using System.Linq;
+using InControl;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class NavigationTests
+	{
+		// The button the highlight stands over, or null when it is hidden.
+		static string Highlighted()
+		{
+			GameObject highlight = MenuNavManager.Instance.buttonHighlight;
+			if (!highlight.activeInHierarchy)
+			{
+				return null;
+			}
+			Vector3 at = highlight.transform.position;
+			Assert.Equal(at, ButtonManager.Instance.highlightController.transform.position);
+			return UnityEngine.Object.FindObjectsOfType<MenuNavButton>().Single(b => b.ButtonBounds.center == at).name;
+		}
+
+		// J16: attaching a pad lights the main menu's default button; directions move to the
+		// neighbour by layout and no further than the last; the action activates the selected
+		// button; the Apple TV remote flags do the same; detaching turns the highlight off.
+		[Fact]
+		public void PadMovesHighlightByLayoutAndActivates()
+		{
+			EngineHost.Reset();
+			InputManager.IsAppleTVInput = false;
+			Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.GetTempFileName());
+			Environment.SetEnvironmentVariable("REMOTE_PARAMS_PATH", null);
+			TextWriter old = Console.Out;
+			StringWriter output = new StringWriter();
+			Console.SetOut(output);
+			try
+			{
+				PlayerHost.Start();
+				Assert.Null(Highlighted());
+
+				PlayerHost.Execute("pad attach");
+				Assert.Equal("Button_Singleplayer", Highlighted());
+				string[] moves = { "up", "right", "down", "left", "up", "right" };
+				string[] expected = { "Button_Singleplayer", "Button_Multiplayer", "Button_HostAGame", "EasyModeButton", "Button_Singleplayer", "Button_Multiplayer" };
+				Assert.Equal(expected, moves.Select(m => { PlayerHost.Execute("pad " + m); return Highlighted(); }).ToArray());
+				PlayerHost.Execute("pad action");
+				Assert.Contains("MULTI *** BUTTON *** ACTION: CLICK!", output.ToString());
+
+				InputManager.IsAppleTVInput = true;
+				InputManager.ActiveDevice.AppleTV_LeftButton = true;
+				PlayerHost.Run(PlayerHost.SettleTime);
+				Assert.Equal("Button_Singleplayer", Highlighted());
+				InputManager.ActiveDevice.AppleTV_DownButton = true;
+				PlayerHost.Run(PlayerHost.SettleTime);
+				Assert.Equal("EasyModeButton", Highlighted());
+				InputManager.ActiveDevice.AppleTV_Action1Button = true;
+				PlayerHost.Run(PlayerHost.SettleTime);
+				Assert.False(InputManager.ActiveDevice.AppleTV_Action1Button);
+
+				PlayerHost.Execute("pad detach");
+				Assert.Null(Highlighted());
+			}
+			finally
+			{
+				InputManager.IsAppleTVInput = false;
+				Console.SetOut(old);
+			}
+			Assert.DoesNotContain("[Error]", output.ToString());
+		}
+	}
+}
