@@ -53,14 +53,14 @@ public class GameManager : MonoBehaviour
 
     private Controller localController = new Controller();
     private PlayerController localPlayer = null;
-    private PlayerController ghostPlayer = null;
     private List<CharacterBase> players = new List<CharacterBase>();
 
     private List<GhostFrame> recordedFrames = new List<GhostFrame>();
     private List<float> recordedInputs = new List<float>();
     private float nextFrameTime = 0f;
 
-    // What the phones were last told in local multiplayer, per connected player.
+    // Set in a local multiplayer round: the host's server and what each phone was last told.
+    private Server server = null;
     private bool[] reportedDead;
     private int[] reportedScores;
     private int[] reportedRankings;
@@ -72,10 +72,9 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
-        Server server = SharedManager.Instance.CurrentServer;
-
-        if (CurrentGameMode == GameMode.GameMode_MultiPlayer && server != null)
+        if (CurrentGameMode == GameMode.GameMode_MultiPlayer && SharedManager.Instance.CurrentServer != null)
         {
+            server = SharedManager.Instance.CurrentServer;
             int count = server.Clients.Count;
             reportedDead = new bool[count];
             reportedScores = new int[count];
@@ -86,7 +85,6 @@ public class GameManager : MonoBehaviour
                 CharacterBase player = SharedManager.Instance.CreateCharacter(SharedManager.Instance.SelectedPlayer, PlayersContainer, false, i);
                 player.transform.localPosition = new Vector3((i - (count - 1) * 0.5f) * 0.8f, 0f, 0f);
                 players.Add(player);
-                server.SendPlayerId(i, SharedManager.Instance.SelectedPlayer);
             }
 
             StartCoroutine(startMultiplayerGame());
@@ -101,7 +99,7 @@ public class GameManager : MonoBehaviour
             if (IsPlayingWithGhost && !string.IsNullOrEmpty(GhostPrimaryDATA))
             {
                 CharacterBase ghost = SharedManager.Instance.CreateCharacter(SharedManager.Instance.SelectedPlayer, PlayersContainer);
-                ghostPlayer = ghost.Controller;
+                PlayerController ghostPlayer = ghost.Controller;
                 ghostPlayer.PhysicsRotate.playerRigidBody2D.isKinematic = true;
                 ghostPlayer.GhostConnectedElementsContainer.SetActive(true);
                 ghostPlayer.GhostScoreContainer.SetActive(true);
@@ -154,7 +152,7 @@ public class GameManager : MonoBehaviour
             recordFrame();
         }
 
-        if (reportedDead != null && isGameStarted)
+        if (server != null && isGameStarted)
         {
             reportToPhones();
         }
@@ -230,9 +228,9 @@ public class GameManager : MonoBehaviour
             recordFrame();
         }
 
-        if (reportedDead != null)
+        if (server != null)
         {
-            SharedManager.Instance.CurrentServer.SendGameStarted();
+            server.SendGameStarted();
         }
     }
 
@@ -245,10 +243,10 @@ public class GameManager : MonoBehaviour
 
         isGameFinished = true;
 
-        if (reportedDead != null)
+        if (server != null)
         {
             reportToPhones();
-            SharedManager.Instance.CurrentServer.SendGameEnded();
+            server.SendGameEnded();
             HostGameMenuController.IsAfterGame = true;
         }
         else
@@ -353,8 +351,6 @@ public class GameManager : MonoBehaviour
     /// </summary>
     void reportToPhones()
     {
-        Server server = SharedManager.Instance.CurrentServer;
-
         for (int i = 0; i < players.Count; i++)
         {
             PlayerController player = players[i].Controller;

@@ -3,18 +3,19 @@ using UnityEngine;
 
 /// <summary>
 /// Swings the body around the rope's end while the rope is held. The engine stand-in has no physics
-/// solver, so this moves the transform: each step turns the body around the rope point towards the
-/// rope's side (at most MaxSwing degrees per rope) and shortens the rope, pulling the body up. Let
-/// go, the body keeps its velocity and falls. A kinematic or frozen body is left alone.
+/// solver, so this moves the transform: each step turns the body around the rope point, towards
+/// hanging HangAngle degrees short of straight under it on the tower's side, and shortens the rope,
+/// pulling the body up. Let go, the body falls, keeping its vertical speed. A kinematic or frozen
+/// body is left alone.
 /// </summary>
 public class PhysicsRotateAround : MonoBehaviour
 {
     public Rigidbody2D playerRigidBody2D;
 
     public float SwingSpeed = 90f;
-    public float MaxSwing = 30f;
-    public float PullSpeed = 3f;
-    public float MinRopeLength = 1.5f;
+    public float HangAngle = 20f;
+    public float PullSpeed = 4f;
+    public float MinRopeLength = 0.8f;
     public float Gravity = 9.81f;
 
     private bool isHeld = false;
@@ -22,8 +23,7 @@ public class PhysicsRotateAround : MonoBehaviour
     private Vector3 initialRopePoint;
     private GameObject attachedObject;
     private Vector3 initialAttachedObjectPosition;
-    private float swingDirection;
-    private float swung;
+    private float hangAngle;
 
     public void ThrowRope(Vector3 destination, AttacheType attacheType, bool isLeft, GameObject attachedObject)
     {
@@ -36,9 +36,9 @@ public class PhysicsRotateAround : MonoBehaviour
             this.initialAttachedObjectPosition = attachedObject.transform.position;
         }
 
-        // A rope on the left swings the body clockwise, to the left; on the right anticlockwise.
-        this.swingDirection = attacheType == AttacheType.LEFT ? -1f : 1f;
-        this.swung = 0f;
+        // Angles of the body seen from the rope point: -90 is straight under it. A rope on the left
+        // swings the body left until it hangs just right of the point; on the right, the mirror.
+        this.hangAngle = attacheType == AttacheType.LEFT ? -90f + HangAngle : -90f - HangAngle;
         playerRigidBody2D.velocity = Vector2.zero;
     }
 
@@ -46,6 +46,7 @@ public class PhysicsRotateAround : MonoBehaviour
     {
         this.isHeld = false;
         this.attachedObject = null;
+        playerRigidBody2D.velocity = new Vector2(0f, playerRigidBody2D.velocity.y);
     }
 
     void FixedUpdate()
@@ -65,13 +66,10 @@ public class PhysicsRotateAround : MonoBehaviour
                 ropePoint = initialRopePoint + attachedObject.transform.position - initialAttachedObjectPosition;
             }
 
-            float step = Mathf.Min(SwingSpeed * dt, MaxSwing - swung);
-            swung += step;
-
-            Vector3 offset = Quaternion.Euler(0f, 0f, swingDirection * step) * (position - ropePoint);
-            offset.z = 0f;
-            float length = Mathf.Max(MinRopeLength, offset.magnitude - PullSpeed * dt);
-            Vector3 next = ropePoint + offset.normalized * length;
+            Vector3 offset = position - ropePoint;
+            float angle = Mathf.MoveTowards(Mathf.Atan2(offset.y, offset.x) * Mathf.Rad2Deg, hangAngle, SwingSpeed * dt) * Mathf.Deg2Rad;
+            float length = Mathf.Max(MinRopeLength, new Vector2(offset.x, offset.y).magnitude - PullSpeed * dt);
+            Vector3 next = ropePoint + new Vector3(Mathf.Cos(angle), Mathf.Sin(angle), 0f) * length;
             next.z = position.z;
 
             if (dt > 0f)
@@ -81,7 +79,7 @@ public class PhysicsRotateAround : MonoBehaviour
 
             transform.position = next;
             // The body's up points along the rope.
-            transform.rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(offset.x, -offset.y) * Mathf.Rad2Deg);
+            transform.rotation = Quaternion.Euler(0f, 0f, angle * Mathf.Rad2Deg + 90f);
         }
         else
         {

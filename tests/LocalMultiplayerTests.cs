@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -26,12 +25,12 @@ namespace Tests
 			NetworkConnector.Disconnect();
 			NetworkTransport.Update();
 			HostGameMenuController.IsAfterGame = false;
-			// The menus of earlier tests stay subscribed to the plugin's ready event.
-			typeof(PluginManager).GetField("PluginManagerIsReadyEvent", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			string prefs = Path.GetTempFileName();
 			File.Delete(prefs);
 			Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
 			Environment.SetEnvironmentVariable("REMOTE_PARAMS_PATH", null);
+			// A loopback address of its own, so that another run on this machine is not found.
+			Environment.SetEnvironmentVariable("LOCAL_MP_HOST", "127.0." + new System.Random().Next(1, 255) + "." + new System.Random().Next(2, 255));
 			StringWriter output = new StringWriter();
 			original = Console.Out;
 			Console.SetOut(output);
@@ -107,7 +106,7 @@ namespace Tests
 				Assert.True(Until(() => Text("Status") == "", host), "game started");
 				PlayerHost.Execute("touch");
 				PlayerHost.Execute("release");
-				Assert.True(Until(() => { lock (hostOutput) return hostOutput.ToString().Contains("[Sound] throw_"); }, host), "touch reached the host" + hostOutput);
+				Assert.True(Until(() => { lock (hostOutput) return hostOutput.ToString().Contains("[Sound] throw_"); }, host), "touch reached the host");
 
 				host.StandardInput.WriteLine("trigger ScoreLane2");
 				Assert.True(Until(() => Text("ClientScore") == ": 2" && Text("ClientRanking") == ": 1", host), "score and ranking");
@@ -135,7 +134,7 @@ namespace Tests
 			NetworkClient phone = new NetworkClient();
 			if (onScore != null)
 				phone.RegisterHandler(NetworkConnector.ScoreMsg, m => onScore(m.ReadMessage<IntegerMessage>().value));
-			phone.Connect("localhost", NetworkConfiguration.connectionPort);
+			phone.Connect(NetworkConnector.HostAddress, NetworkConfiguration.connectionPort);
 			return phone;
 		}
 

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -12,16 +11,8 @@ namespace Tests
 	{
 		StringWriter output = new StringWriter();
 
-		// The menu subscribes to the plugin's ready event, which outlives it: later tests' starts
-		// raise it again.
-		static void ClearReadyEvent()
-		{
-			typeof(PluginManager).GetField("PluginManagerIsReadyEvent", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		}
-
 		public void Dispose()
 		{
-			ClearReadyEvent();
 			EngineHost.Reset();
 		}
 
@@ -36,7 +27,6 @@ namespace Tests
 			MainSceneController.CounterToShowMPReminder = 0;
 			MainSceneController.LastGameHighScoreReached = false;
 			ColorController.CurrentTheme = ColorTheme.Normal;
-			ClearReadyEvent();
 			TextWriter original = Console.Out;
 			Console.SetOut(output);
 			try

@@ -1,7 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -36,8 +36,7 @@ namespace Tests
 			GameManager.IsImmortal = false;
 			MainSceneController.LastGameHighScoreReached = false;
 			MainSceneController.CounterToShowMPReminder = 0;
-			// The menus of earlier tests stay subscribed to the plugin's ready event.
-			typeof(PluginManager).GetField("PluginManagerIsReadyEvent", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			ScenesManager.IsWhileChangingScene = false;
 			output = new StringWriter();
 			original = Console.Out;
 			Console.SetOut(output);
@@ -165,16 +164,17 @@ namespace Tests
 		}
 
 		// J13: a recorded round keeps its presses and releases and its frames; a ghost set up from
-		// them replays both, never collects and never ends the round.
+		// them replays both, never collects, and dies at the end of its frames without ending the round.
 		[Fact]
 		public void GhostReplaysRecordedRound()
 		{
 			OpenMenu();
 			EngineHost.Call(() => SharedManager.Instance.StartMultiplayerGame_GHOST(false));
 			Run("wait 1", "touch", "release");
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<PlayerController>());
 			Vector3 recordedAt = Player.transform.position;
 			Run("touch", "release", "hit Obstacle1", "wait 2");
-			float[] times = GameManager.LastRecordedAdditionalDATA.Split(';').Select(float.Parse).ToArray();
+			float[] times = GameManager.LastRecordedAdditionalDATA.Split(';').Select(t => float.Parse(t, CultureInfo.InvariantCulture)).ToArray();
 			Assert.Equal(4, times.Length);
 			Assert.Equal(0f, times[0]);
 			Assert.Equal(0.5f, times[1], 1);
@@ -184,18 +184,40 @@ namespace Tests
 			PlayerController ghost = UnityEngine.Object.FindObjectsOfType<PlayerController>().First(p => p.IsGhost);
 			Run("touch");
 			Assert.True(ghost.LineController.Line.enabled);
+			int diamonds = SharedManager.Instance.Diamonds;
+			EngineHost.SendTrigger(ghost.gameObject, Find("Diamond"));
+			Assert.Equal(diamonds, SharedManager.Instance.Diamonds);
+			Assert.True(Find("Diamond").activeSelf);
+
 			Run("release");
 			Assert.False(ghost.LineController.Line.enabled);
 			Assert.True((recordedAt - ghost.transform.position).magnitude < 0.05f);
 			Run("wait 2");
 			Assert.True(ghost.IsDead);
-
-			int diamonds = SharedManager.Instance.Diamonds;
-			EngineHost.SendTrigger(ghost.gameObject, Find("Diamond"));
-			Assert.Equal(diamonds, SharedManager.Instance.Diamonds);
-			Assert.True(Find("Diamond").activeSelf);
+			Assert.False(Player.IsDead);
 			Assert.False(GameManager.Instance.IsGameFinished);
 			Finish();
+		}
+
+		// Back from the background mid-round the game pauses (time stands still); the next touch only
+		// resumes it, throwing no rope.
+		[Fact]
+		public void ReturnFromBackgroundPausesUntilTouch()
+		{
+			StartRound();
+			Run("touch", "release", "pause", "resume");
+			Assert.True(GameManager.Instance.IsGamePaused);
+			float time = GameManager.Instance.GetGameTime;
+			Vector3 at = Player.transform.position;
+			Run("wait 0.5", "show");
+			Assert.Equal(time, GameManager.Instance.GetGameTime);
+			Assert.Equal(at, Player.transform.position);
+
+			Run("touch");
+			Assert.False(GameManager.Instance.IsGamePaused);
+			Assert.False(Player.LineController.Line.enabled);
+			Assert.True(GameManager.Instance.GetGameTime > time);
+			Assert.Contains("Paused: paused - touch to resume", Finish());
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -20,7 +19,6 @@ namespace Tests
 			Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsPath ?? Path.GetTempFileName());
 			Environment.SetEnvironmentVariable("REMOTE_PARAMS_PATH", Temp(remoteParams));
 			Environment.SetEnvironmentVariable("ZENVINIA_CHALLENGE_PATH", challenge == null ? null : Temp(challenge));
-			typeof(PluginManager).GetField("PluginManagerIsReadyEvent", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			PluginManager.Shown.Clear();
 			PluginManager.ReportedAchievements.Clear();
 			MainSceneController.CounterToShowMPReminder = 0;

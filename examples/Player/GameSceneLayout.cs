@@ -24,11 +24,13 @@ public static class GameSceneLayout
 
         // The tower: walls of obstacles on both sides, their inner faces at x = -2.5 and 2.5, so a
         // rope thrown up and to either side from the middle hits one. Obstacle1 moves.
+        // The lowest pair reaches far down, for a player who lets go and falls.
         GameObject tower = new GameObject("Tower");
         for (int i = 0; i < 6; i++)
         {
             bool left = i % 2 == 0;
-            GameObject obstacle = Box(tower, "Obstacle" + (i + 1), "Obstacles", new Vector3(left ? -3.5f : 3.5f, (i / 2) * 4f, 0f), new Vector2(2f, 4f), false);
+            Vector3 position = new Vector3(left ? -3.5f : 3.5f, i < 2 ? -13f : (i / 2) * 4f, 0f);
+            GameObject obstacle = Box(tower, "Obstacle" + (i + 1), "Obstacles", position, new Vector2(2f, i < 2 ? 30f : 4f), false);
             if (i == 0)
             {
                 obstacle.tag = "MovingObject";

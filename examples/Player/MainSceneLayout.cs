@@ -186,9 +186,11 @@ public static class MainSceneLayout
 
         // Pad navigation over the windows above.
         GameObject highlight = Obj("ButtonHighlight", null, 0f, 0f, false);
-        MenuNavManager nav = Obj("MenuNavManager").AddComponent<MenuNavManager>();
+        GameObject navObject = Obj("MenuNavManager");
+        MenuNavManager nav = navObject.AddComponent<MenuNavManager>();
         nav.buttonHighlight = highlight;
         nav.highLightControler = highlight.AddComponent<HighlightController>();
+        navObject.AddComponent<ButtonManager>().highlightController = nav.highLightControler;
         nav.windows = windows;
         nav.defaultWindow = main.MenuNav_MAIN_MENU.GetComponent<MenuNavWindow>();
 

@@ -33,7 +33,6 @@ public static class ManagerPrefab
         GameObject root = EngineHost.CreatePrefab("ImmortalManager");
 
         // Children first, then components (a prefab's parts must belong to it before they get any).
-        GameObject highlight = Child(root, "HighlightController", false);
         GameObject loading = Child(root, "LoadingIndicator", false);
         GameObject inControls = Child(root, "InControls");
 
@@ -51,9 +50,6 @@ public static class ManagerPrefab
         root.AddComponent<BackButtonManager>();
         root.AddComponent<AchievementsManager>();
         root.AddComponent<IAPManager>();
-
-        ButtonManager buttons = root.AddComponent<ButtonManager>();
-        buttons.highlightController = highlight.AddComponent<HighlightController>();
 
         return root;
     }

@@ -81,10 +81,23 @@ public static class PlayerHost
                 EngineHost.SetMouseButton(0, false);
                 break;
             case "hit":
-                EngineHost.SendCollision(LocalPlayer(), Find(arg));
-                break;
             case "trigger":
-                EngineHost.SendTrigger(LocalPlayer(), Find(arg));
+                GameObject player = LocalPlayer();
+                GameObject other = Find(arg);
+                if (player == null || other == null)
+                {
+                    return true;
+                }
+
+                if (words[0] == "hit")
+                {
+                    EngineHost.SendCollision(player, other);
+                }
+                else
+                {
+                    EngineHost.SendTrigger(player, other);
+                }
+
                 break;
             case "back":
                 EngineHost.SetKey(KeyCode.Escape, true);
@@ -169,7 +182,13 @@ public static class PlayerHost
     static GameObject LocalPlayer()
     {
         PlayerController player = UnityEngine.Object.FindObjectsOfType<PlayerController>().FirstOrDefault(p => !p.IsGhost);
-        return player != null ? player.gameObject : null;
+        if (player == null)
+        {
+            Console.WriteLine("[Player] no player in this scene");
+            return null;
+        }
+
+        return player.gameObject;
     }
 
     static void Pad(string command)
@@ -195,11 +214,11 @@ public static class PlayerHost
     }
 
     /// <summary>
-    /// Prints the texts of the active objects, one "name: text" line each.
+    /// Prints the texts of the active objects that are not scaled away, one "name: text" line each.
     /// </summary>
     public static void Show()
     {
-        foreach (GameObject obj in EngineHost.AllObjects.Where(o => o.activeInHierarchy))
+        foreach (GameObject obj in EngineHost.AllObjects.Where(o => o.activeInHierarchy && o.transform.lossyScale.x != 0f))
         {
             TextMesh text = obj.GetComponent<TextMesh>();
             if (text != null && !string.IsNullOrEmpty(text.text))
