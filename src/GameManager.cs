@@ -246,7 +246,6 @@ public class GameManager : MonoBehaviour
         if (server != null)
         {
             reportToPhones();
-            server.SendGameEnded();
             HostGameMenuController.IsAfterGame = true;
         }
         else
@@ -283,6 +282,13 @@ public class GameManager : MonoBehaviour
     IEnumerator returnToMainScene()
     {
         yield return new WaitForSeconds(GameOverDelay);
+
+        // The phones hear of the end after the delay, so a last death shows before it.
+        if (server != null)
+        {
+            server.SendGameEnded();
+        }
+
         ScenesManager.Instance.LoadLevel("MainScene", null, TransitionType.CurtainIn, TransitionType.CurtainOut, null, true, false);
     }
 
