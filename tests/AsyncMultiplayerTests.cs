@@ -1,11 +1,10 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 using ZENVINIA;
 
 namespace Tests
 {
-	public class AsyncMultiplayerTests
+	public class AsyncMultiplayerTests : GameSession
 	{
 		// J14: the multiplayer tap pays the first-multiplayer reward once, marks multiplayer played
 		// and opens the service's screen; a random match there records a ghost, and on a later start
@@ -13,28 +12,28 @@ namespace Tests
 		[Fact]
 		public void MultiplayerTapPaysOnceAndStartsMatches()
 		{
-			string prefs = Path.GetTempFileName();
+			string prefs = Temp("{}");
 			string remote = "{\"REWARD_FIRST_MP\":\"50\"}";
-			StoreTests.Open(remote, prefs);
+			Open(remote, prefs);
 			int opened = ZENVINIAManager.Instance.screenShownCount;
-			string log = StoreTests.Type("tap Ghost_MultiplayerClickPublic", "wait 1", "tap Ghost_MultiplayerClickPublic", "wait 1", "show");
+			string log = Type("tap Ghost_MultiplayerClickPublic", "wait 1", "tap Ghost_MultiplayerClickPublic", "wait 1", "show");
 
-			Assert.Equal(50, SharedManager.Instance.Diamonds);
+			Assert.Equal(50, Shared.Diamonds);
 			Assert.True(SharedManager.EverPlayedMP);
 			Assert.Equal(opened + 2, ZENVINIAManager.Instance.screenShownCount);
 			Assert.Contains("ZENVINIAScreen: Multiplayer: StartRandomMatch", log);
 
-			StoreTests.Type("tap ZENVINIAMultiplayerScreen.StartRandomMatch", "wait 1");
+			Type("tap ZENVINIAMultiplayerScreen.StartRandomMatch", "wait 1");
 			Assert.Equal("GameScene", Application.loadedLevelName);
 			Assert.True(GameManager.RecordGhost);
 			Assert.Null(GameManager.GhostPrimaryDATA);
 			Assert.Equal(100f, PluginManager.ReportedAchievements["GC_ACHI_TowerDash_Beginning"]);
 			Assert.Equal(10f, PluginManager.ReportedAchievements["GC_ACHI_TowerDash_Elite"]);
 
-			StoreTests.Open(remote, prefs, "{\"opponentName\":\"Rival\",\"score\":12,\"primaryData\":\"0,0,0,0;1,0.4,2,20\",\"additionalData\":\"0.1;0.3\"}");
-			log = StoreTests.Type("tap Ghost_MultiplayerClickPublic", "wait 1", "tap ZENVINIAMultiplayerScreen.StartChallenge", "wait 1", "show");
+			Open(remote, prefs, "{\"opponentName\":\"Rival\",\"score\":12,\"primaryData\":\"0,0,0,0;1,0.4,2,20\",\"additionalData\":\"0.1;0.3\"}");
+			log = Type("tap Ghost_MultiplayerClickPublic", "wait 1", "tap ZENVINIAMultiplayerScreen.StartChallenge", "wait 1", "show");
 
-			Assert.Equal(50, SharedManager.Instance.Diamonds);
+			Assert.Equal(50, Shared.Diamonds);
 			Assert.True(GameManager.IsPlayingWithGhost);
 			Assert.Equal("0,0,0,0;1,0.4,2,20", GameManager.GhostPrimaryDATA);
 			Assert.Equal("0.1;0.3", GameManager.GhostAdditionalDATA);

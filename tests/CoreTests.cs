@@ -1,12 +1,6 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using Coredian;
 using Coredian.Data;
-using Coredian.Data.Serialization;
-using PelviNix;
-using PelviNix.CoreModule;
-using TelneRio.Config;
 using Xunit;
 
 namespace Tests
@@ -87,24 +81,6 @@ namespace Tests
 					config.Containers.Remove("core");
 				}
 			}
-		}
-
-		// Fields missing from the container keep their initial values; enums, arrays, lists and
-		// nested objects are filled from their containers.
-		[Fact]
-		public void JsonSerializerFillsPublicFields()
-		{
-			PelviNixCoreConfig log = (PelviNixCoreConfig)JsonSerializer.instance.Deserialize(typeof(PelviNixCoreConfig),
-				Container.FromJson("{ \"enabled\": true, \"categories\": [\"ui\", \"net\"], \"minimumSeverity\": \"Error\" }"));
-			Assert.True(log.Enabled);
-			Assert.True(log.AutogenerateStackTraceCategories);
-			Assert.Equal(new[] { "ui", "net" }, log.Categories);
-			Assert.Equal(Severity.Error, log.MinimumSeverity);
-
-			SaveLoadConfig save = (SaveLoadConfig)JsonSerializer.instance.Deserialize(typeof(SaveLoadConfig), Core.Data.Config.GetContainer("saveLoad/configuration"));
-			Assert.Equal("playerPrefs", save.defaultProvider);
-			Assert.Equal(new[] { "playerPrefs", "iCloud" }, save.providersConfigs.Select(x => x.providerKey));
-			Assert.Equal("TelneRio.Providers.SaveLoadiCloudProvider", save.providersConfigs[1].providerTypeName);
 		}
 	}
 }

@@ -11,39 +11,24 @@ using Xunit;
 
 namespace Tests
 {
-	public class LocalMultiplayerTests
+	public class LocalMultiplayerTests : GameSession
 	{
-		static TextWriter original;
-
-		// A clean engine, save and network; the main menu open. Returns the captured console.
-		static StringWriter StartMenu()
+		// The main menu open on a loopback address of its own, so that another run on this machine
+		// is not found.
+		void StartMenu()
 		{
-			EngineHost.Reset();
+			Environment.SetEnvironmentVariable("LOCAL_MP_HOST", "127.0." + new System.Random().Next(1, 255) + "." + new System.Random().Next(2, 255));
+			Open();
+		}
+
+		public override void Dispose()
+		{
 			if (NetworkConnector.client != null)
 				NetworkConnector.client.Stop();
 			NetworkConnector.client = null;
 			NetworkConnector.Disconnect();
 			NetworkTransport.Update();
-			HostGameMenuController.IsAfterGame = false;
-			string prefs = Path.GetTempFileName();
-			File.Delete(prefs);
-			Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
-			Environment.SetEnvironmentVariable("REMOTE_PARAMS_PATH", null);
-			// A loopback address of its own, so that another run on this machine is not found.
-			Environment.SetEnvironmentVariable("LOCAL_MP_HOST", "127.0." + new System.Random().Next(1, 255) + "." + new System.Random().Next(2, 255));
-			StringWriter output = new StringWriter();
-			original = Console.Out;
-			Console.SetOut(output);
-			PlayerHost.Start();
-			return output;
-		}
-
-		static void Finish(StringWriter output)
-		{
-			NetworkConnector.client.Stop();
-			NetworkConnector.Disconnect();
-			Console.SetOut(original);
-			Assert.DoesNotContain("[Error]", output.ToString());
+			base.Dispose();
 		}
 
 		static string Text(string name)
@@ -72,13 +57,13 @@ namespace Tests
 		[Fact]
 		public void PhoneFindsTheHostJoinsPlaysAndIsBackInTheMenuWhenTheHostGoesAway()
 		{
-			StringWriter output = StartMenu();
-			PlayerHost.Execute("wait 1.5");
+			StartMenu();
+			Type("wait 1.5");
 
 			// No host: the popup searches, and after 3 s only tells that no game was found.
-			PlayerHost.Execute("tap ConnectAsARemote");
+			Type("tap ConnectAsARemote");
 			Assert.Equal("Searching...", Text("ConnectingText"));
-			PlayerHost.Execute("wait 3");
+			Type("wait 3");
 			Assert.Null(Text("ConnectingText"));
 			Assert.Equal("No game found", Text("NoGameFoundBody"));
 
@@ -104,8 +89,7 @@ namespace Tests
 				// The round starts; this phone's touch throws its player's rope on the host.
 				host.StandardInput.WriteLine("tap HostGameMenuController.StartGame");
 				Assert.True(Until(() => Text("Status") == "", host), "game started");
-				PlayerHost.Execute("touch");
-				PlayerHost.Execute("release");
+				Type("touch", "release");
 				Assert.True(Until(() => { lock (hostOutput) return hostOutput.ToString().Contains("[Sound] throw_"); }, host), "touch reached the host");
 
 				host.StandardInput.WriteLine("trigger ScoreLane2");
@@ -125,7 +109,6 @@ namespace Tests
 			{
 				if (!host.HasExited)
 					host.Kill();
-				Finish(output);
 			}
 		}
 	
@@ -143,8 +126,8 @@ namespace Tests
 		[Fact]
 		public void PhonesLeavingTheLobbyOrARound()
 		{
-			StringWriter output = StartMenu();
-			PlayerHost.Execute("tap HostAGame");
+			StartMenu();
+			Type("tap HostAGame");
 			NetworkClient first = Phone();
 			NetworkClient second = Phone();
 			Assert.True(Until(() => Text("HostGameStep") == "2/3 players\nWaiting for more"));
@@ -154,7 +137,7 @@ namespace Tests
 			first = Phone(value => score = value);
 			Assert.True(Until(() => NetworkConnector.server.Clients.Count == 2));
 
-			PlayerHost.Execute("tap HostGameMenuController.StartGame");
+			Type("tap HostGameMenuController.StartGame");
 			Assert.True(Until(() => GameManager.Instance != null && GameManager.Instance.IsGameStarted));
 			CharacterBase[] players = GameManager.Instance.GetPlayers;
 			second.Disconnect();
@@ -165,7 +148,6 @@ namespace Tests
 			first.Disconnect();
 			Assert.True(Until(() => Text("HostGameStep") == "Waiting for players"));
 			Assert.Empty(NetworkConnector.server.Clients);
-			Finish(output);
 		}
 	}
 }

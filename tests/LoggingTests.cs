@@ -1,6 +1,4 @@
-using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using Coredian;
 using Coredian.Data;
@@ -9,30 +7,12 @@ using PelviNix;
 using PelviNix.Config;
 using PelviNix.CoreModule;
 using Xunit;
+using static Tests.GameSession;
 
 namespace Tests
 {
 	public class LoggingTests
 	{
-		static string Capture(Action action)
-		{
-			TextWriter output = Console.Out;
-			TextWriter error = Console.Error;
-			StringWriter writer = new StringWriter();
-			Console.SetOut(writer);
-			Console.SetError(writer);
-			try
-			{
-				action();
-			}
-			finally
-			{
-				Console.SetOut(output);
-				Console.SetError(error);
-			}
-			return writer.ToString();
-		}
-
 		static string Line(string output, string text)
 		{
 			return output.Split('\n').Single(x => x.Contains(text));

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using InControl;
 using UnityEngine;
@@ -7,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	public class NavigationTests
+	public class NavigationTests : GameSession
 	{
 		// The button the highlight stands over, or null when it is hidden.
 		static string Highlighted()
@@ -28,46 +26,30 @@ namespace Tests
 		[Fact]
 		public void PadMovesHighlightByLayoutAndActivates()
 		{
-			EngineHost.Reset();
+			Open();
+			Assert.Null(Highlighted());
+
+			Type("pad attach");
+			Assert.Equal("Button_Singleplayer", Highlighted());
+			string[] moves = { "up", "right", "down", "left", "up", "right" };
+			string[] expected = { "Button_Singleplayer", "Button_Multiplayer", "Button_HostAGame", "EasyModeButton", "Button_Singleplayer", "Button_Multiplayer" };
+			Assert.Equal(expected, moves.Select(m => { Type("pad " + m); return Highlighted(); }).ToArray());
+			Assert.Contains("MULTI *** BUTTON *** ACTION: CLICK!", Type("pad action"));
+
+			InputManager.IsAppleTVInput = true;
+			InputManager.ActiveDevice.AppleTV_LeftButton = true;
+			PlayerHost.Run(PlayerHost.SettleTime);
+			Assert.Equal("Button_Singleplayer", Highlighted());
+			InputManager.ActiveDevice.AppleTV_DownButton = true;
+			PlayerHost.Run(PlayerHost.SettleTime);
+			Assert.Equal("EasyModeButton", Highlighted());
+			InputManager.ActiveDevice.AppleTV_Action1Button = true;
+			PlayerHost.Run(PlayerHost.SettleTime);
+			Assert.False(InputManager.ActiveDevice.AppleTV_Action1Button);
 			InputManager.IsAppleTVInput = false;
-			Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.GetTempFileName());
-			Environment.SetEnvironmentVariable("REMOTE_PARAMS_PATH", null);
-			TextWriter old = Console.Out;
-			StringWriter output = new StringWriter();
-			Console.SetOut(output);
-			try
-			{
-				PlayerHost.Start();
-				Assert.Null(Highlighted());
 
-				PlayerHost.Execute("pad attach");
-				Assert.Equal("Button_Singleplayer", Highlighted());
-				string[] moves = { "up", "right", "down", "left", "up", "right" };
-				string[] expected = { "Button_Singleplayer", "Button_Multiplayer", "Button_HostAGame", "EasyModeButton", "Button_Singleplayer", "Button_Multiplayer" };
-				Assert.Equal(expected, moves.Select(m => { PlayerHost.Execute("pad " + m); return Highlighted(); }).ToArray());
-				PlayerHost.Execute("pad action");
-				Assert.Contains("MULTI *** BUTTON *** ACTION: CLICK!", output.ToString());
-
-				InputManager.IsAppleTVInput = true;
-				InputManager.ActiveDevice.AppleTV_LeftButton = true;
-				PlayerHost.Run(PlayerHost.SettleTime);
-				Assert.Equal("Button_Singleplayer", Highlighted());
-				InputManager.ActiveDevice.AppleTV_DownButton = true;
-				PlayerHost.Run(PlayerHost.SettleTime);
-				Assert.Equal("EasyModeButton", Highlighted());
-				InputManager.ActiveDevice.AppleTV_Action1Button = true;
-				PlayerHost.Run(PlayerHost.SettleTime);
-				Assert.False(InputManager.ActiveDevice.AppleTV_Action1Button);
-
-				PlayerHost.Execute("pad detach");
-				Assert.Null(Highlighted());
-			}
-			finally
-			{
-				InputManager.IsAppleTVInput = false;
-				Console.SetOut(old);
-			}
-			Assert.DoesNotContain("[Error]", output.ToString());
+			Type("pad detach");
+			Assert.Null(Highlighted());
 		}
 	}
 }

@@ -6,27 +6,12 @@ using InControl;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Tests.GameSession;
 
 namespace Tests
 {
 	public class PartsTests
 	{
-		static string Capture(Action action)
-		{
-			TextWriter old = Console.Out;
-			StringWriter output = new StringWriter();
-			Console.SetOut(output);
-			try
-			{
-				action();
-			}
-			finally
-			{
-				Console.SetOut(old);
-			}
-			return output.ToString();
-		}
-
 		// J23: messages without a level count as NORMAL; a given level prints when at least LogLevel;
 		// warnings pass any level; DEBUG off silences all.
 		[Fact]
@@ -75,7 +60,7 @@ namespace Tests
 			Assert.Equal(0, ZENVINIAStatistics.retries);
 		}
 
-		static tk2dUITweenColorTextItem ColorItem(bool canBeHeldDown, out tk2dUIItem item, out tk2dTextMesh text)
+		static void ColorItem(bool canBeHeldDown, out tk2dUIItem item, out tk2dTextMesh text)
 		{
 			GameObject obj = new GameObject("Button");
 			obj.SetActive(false);
@@ -87,7 +72,6 @@ namespace Tests
 			tween.onDownColor = Color.red;
 			tween.canButtonBeHeldDown = canBeHeldDown;
 			obj.SetActive(true);
-			return tween;
 		}
 
 		static void AssertColor(Color expected, Color actual)
@@ -97,7 +81,8 @@ namespace Tests
 			Assert.Equal(expected.b, actual.b, 3);
 		}
 
-		// J25: a press fades the label to the down colour over tweenDuration, a release fades it back.
+		// J25: a press fades the label to the down colour over tweenDuration, a release fades it back;
+		// when the button cannot be held down, the colour returns to rest on its own.
 		[Fact]
 		public void TweenColorFadesOnPressAndRelease()
 		{
@@ -118,17 +103,8 @@ namespace Tests
 			AssertColor(new Color(1f, 0.5f, 0.5f), text.color);
 			EngineHost.Run(0.1f);
 			AssertColor(Color.white, text.color);
-		}
 
-		// J25: when the button cannot be held down, the colour returns to rest on its own.
-		[Fact]
-		public void TweenColorReturnsByItselfWhenNotHeld()
-		{
-			EngineHost.Reset();
-			tk2dUIItem item;
-			tk2dTextMesh text;
 			ColorItem(false, out item, out text);
-
 			EngineHost.Call(item.SimulatePress);
 			EngineHost.Run(0.1f);
 			AssertColor(Color.red, text.color);

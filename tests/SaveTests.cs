@@ -5,6 +5,7 @@ using Coredian.Data;
 using Coredian.Save;
 using UnityEngine;
 using Xunit;
+using static Tests.GameSession;
 
 namespace Tests
 {
@@ -13,26 +14,6 @@ namespace Tests
 		public SaveTests()
 		{
 			Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "save-tests-" + Guid.NewGuid() + ".json"));
-			EngineHost.Reset();
-		}
-
-		static string Capture(Action action)
-		{
-			TextWriter output = Console.Out;
-			TextWriter error = Console.Error;
-			StringWriter writer = new StringWriter();
-			Console.SetOut(writer);
-			Console.SetError(writer);
-			try
-			{
-				action();
-			}
-			finally
-			{
-				Console.SetOut(output);
-				Console.SetError(error);
-			}
-			return writer.ToString();
 		}
 
 		// J20: values go through a named provider and through the default one (config.json's
@@ -98,27 +79,10 @@ namespace Tests
 			Assert.Equal(2, save.GetInt("coins", "iCloud"));
 		}
 
-		// Writing a smart property's current value again does not notify its listeners.
+		// A smart property starts from the saved value, one over an unsaved string key takes its
+		// first write, and writing a property's current value again does not notify its listeners.
 		[Fact]
-		public void SmartPropertyNotifiesOnlyOnChange()
-		{
-			ISave save = Core.Save;
-			SmartProperty<float> volume = save.GetFloatProperty("music");
-			int notifications = 0;
-			volume.valueChanged += x => notifications++;
-			save.SetFloat("music", 0.25f, "playerPrefs");
-			save.SetFloat("music", 0.25f, "iCloud");
-			volume.Value = 0.25f;
-			Assert.Equal(1, notifications);
-			volume.Value = 1f;
-			Assert.Equal(2, notifications);
-			Assert.Equal(1f, save.GetFloat("music", "iCloud"));
-		}
-	
-		// A smart property starts from the saved value, and one over an unsaved string key takes
-		// its first write.
-		[Fact]
-		public void SmartPropertyStartsFromSavedValue()
+		public void SmartPropertiesFollowSavedValuesAndNotifyOnlyOnChange()
 		{
 			ISave save = Core.Save;
 			string key = "title-" + Guid.NewGuid();
@@ -129,6 +93,17 @@ namespace Tests
 			SmartProperty<string> motto = save.GetStringProperty(unsaved);
 			save.SetString(unsaved, "go", "iCloud");
 			Assert.Equal("go", motto.Value);
+
+			SmartProperty<float> volume = save.GetFloatProperty("music");
+			int notifications = 0;
+			volume.valueChanged += x => notifications++;
+			save.SetFloat("music", 0.25f, "playerPrefs");
+			save.SetFloat("music", 0.25f, "iCloud");
+			volume.Value = 0.25f;
+			Assert.Equal(1, notifications);
+			volume.Value = 1f;
+			Assert.Equal(2, notifications);
+			Assert.Equal(1f, save.GetFloat("music", "iCloud"));
 		}
 	}
 }

@@ -1,74 +1,13 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 namespace Tests
 {
-	public class StoreTests
+	public class StoreTests : GameSession
 	{
-		static StringWriter output;
-
-		// A clean engine, a fresh save (or the given one), the remote parameters and the held
-		// challenge, then the start opens MainScene.
-		internal static void Open(string remoteParams = "{}", string prefsPath = null, string challenge = null)
-		{
-			EngineHost.Reset();
-			output = new StringWriter();
-			Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsPath ?? Path.GetTempFileName());
-			Environment.SetEnvironmentVariable("REMOTE_PARAMS_PATH", Temp(remoteParams));
-			Environment.SetEnvironmentVariable("ZENVINIA_CHALLENGE_PATH", challenge == null ? null : Temp(challenge));
-			PluginManager.Shown.Clear();
-			PluginManager.ReportedAchievements.Clear();
-			MainSceneController.CounterToShowMPReminder = 0;
-			GameManager.RecordGhost = GameManager.IsPlayingWithGhost = false;
-			GameManager.GhostPrimaryDATA = GameManager.GhostAdditionalDATA = null;
-			Run(PlayerHost.Start);
-			Environment.SetEnvironmentVariable("ZENVINIA_CHALLENGE_PATH", null);
-		}
-
-		static string Temp(string text)
-		{
-			string path = Path.GetTempFileName();
-			File.WriteAllText(path, text);
-			return path;
-		}
-
-		static void Run(Action action)
-		{
-			TextWriter original = Console.Out;
-			Console.SetOut(output);
-			try
-			{
-				action();
-			}
-			finally
-			{
-				Console.SetOut(original);
-			}
-		}
-
-		// Runs typed commands and returns all output so far, which must hold no error.
-		internal static string Type(params string[] lines)
-		{
-			Run(() =>
-			{
-				foreach (string line in lines)
-					PlayerHost.Execute(line);
-			});
-			string text = output.ToString();
-			Assert.True(!text.Contains("[Error]"), text);
-			return text;
-		}
-
-		static SharedManager Shared
-		{
-			get { return SharedManager.Instance; }
-		}
-
 		// J3: the store shows the pack amounts and keeps its preset prices; packs, unlock all and
-		// locked easy mode reach the store, which answers unpaid.
+		// locked easy mode reach the store, which answers unpaid: nothing changes.
 		[Theory]
 		[InlineData("{}", "500", "10 000")]
 		[InlineData("{\"DIAMONDS_IAP_VALUES\":\"100;200;300;2500\"}", "100", "2 500")]
@@ -87,6 +26,9 @@ namespace Tests
 			Assert.Equal(0, Shared.Diamonds);
 			Assert.False(Shared.IsPlayerUnlocked(1));
 			Assert.False(Shared.IsEasyModeUnlocked());
+			Assert.False(GameManager.IsEasyMode);
+			Assert.True(Shared.MainScene.EasyModeButton_Locked_Basic.activeInHierarchy);
+			Assert.Equal(ColorTheme.Normal, ColorController.CurrentTheme);
 		}
 
 		// A product a test marks bought is granted: a pack's diamonds once (it is used up), all

@@ -112,7 +112,14 @@ public static class PlayerHost
                 break;
             case "pad":
                 Pad(arg);
-                break;
+                Run(SettleTime);
+                MenuNavManager nav = UnityEngine.Object.FindObjectOfType<MenuNavManager>();
+                if (nav != null && nav.buttonHighlight.activeSelf && nav.GetCurrentButton != null)
+                {
+                    Console.WriteLine("[Player] pad on " + nav.GetCurrentButton.name);
+                }
+
+                return true;
             default:
                 Console.WriteLine("[Player] unknown command: " + words[0]);
                 return true;

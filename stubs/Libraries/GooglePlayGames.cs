@@ -4,7 +4,6 @@ namespace GooglePlayGames.BasicApi
 {
     public enum CommonStatusCodes
     {
-        Success = 0
     }
 
     public class PlayerStats

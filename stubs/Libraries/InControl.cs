@@ -73,11 +73,6 @@ namespace InControl
         /// </summary>
         public float StateThreshold;
 
-        public float Value
-        {
-            get { return value; }
-        }
-
         public bool IsPressed
         {
             get { return Math.Abs(value) > StateThreshold; }
@@ -164,8 +159,6 @@ namespace InControl
         /// </summary>
         public static readonly InputDevice Null = new InputDevice("None");
 
-        public string Name { get; private set; }
-
         public TwoAxisInputControl Direction { get; private set; }
         public OneAxisInputControl Action1 { get; private set; }
 
@@ -181,7 +174,6 @@ namespace InControl
 
         public InputDevice(string name)
         {
-            Name = name;
             Direction = new TwoAxisInputControl();
             Action1 = new OneAxisInputControl();
         }

@@ -59,7 +59,6 @@ public class tk2dUIBaseItemControl : MonoBehaviour
 
 public class tk2dTextMesh : MonoBehaviour
 {
-    public string text = "";
     public Color color = Color.white;
 }
 

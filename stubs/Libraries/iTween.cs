@@ -65,32 +65,6 @@ public static class iTween
     }
 
     /// <summary>
-    /// Scales to "scale", or to the current scale with "x", "y" or "z" replaced.
-    /// </summary>
-    public static void ScaleTo(GameObject target, Hashtable args)
-    {
-        Vector3 scale = target.transform.localScale;
-        if (Get(args, "scale") != null)
-        {
-            scale = (Vector3)Get(args, "scale");
-        }
-        if (Get(args, "x") != null)
-        {
-            scale.x = Convert.ToSingle(Get(args, "x"));
-        }
-        if (Get(args, "y") != null)
-        {
-            scale.y = Convert.ToSingle(Get(args, "y"));
-        }
-        if (Get(args, "z") != null)
-        {
-            scale.z = Convert.ToSingle(Get(args, "z"));
-        }
-        target.transform.localScale = scale;
-        Complete(target, args);
-    }
-
-    /// <summary>
     /// Would grow or shrink from the given scale back to the current one, so the current scale stays.
     /// </summary>
     public static void ScaleFrom(GameObject target, Vector3 scale, float time)

@@ -53,8 +53,6 @@ public static class PluginManager
     /// </summary>
     public static readonly List<KeyValuePair<string, Dictionary<string, string>>> LoggedEvents = new List<KeyValuePair<string, Dictionary<string, string>>>();
 
-    public static Enum GameState { get; private set; }
-
     /// <summary>
     /// A start: remote parameters are read again and no product is marked bought; the ready event
     /// fires the first time only, as the plugin gets ready once per run.
@@ -110,7 +108,6 @@ public static class PluginManager
 
     public static void SetGameState(Enum state)
     {
-        GameState = state;
     }
 
     #endregion

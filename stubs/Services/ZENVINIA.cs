@@ -43,11 +43,6 @@ public static class ZENVINIAHandler
     public static string shareTitle = "";
 
     /// <summary>
-    /// Whether a push notification may start a game; set by AllowPushStartsGame.
-    /// </summary>
-    public static bool PushStartsGameAllowed { get; private set; }
-
-    /// <summary>
     /// Achievement -> last reported value.
     /// </summary>
     public static readonly Dictionary<ZENVINIAAchievementType, int> ReportedAchievements = new Dictionary<ZENVINIAAchievementType, int>();
@@ -76,7 +71,6 @@ public static class ZENVINIAHandler
 
     public static void AllowPushStartsGame(bool allow)
     {
-        PushStartsGameAllowed = allow;
     }
 
     public static void OnAchievement(ZENVINIAAchievementType type, int value)
@@ -103,11 +97,8 @@ namespace ZENVINIA
 
     public class ZENVINIAScreen
     {
-        public bool startNewBattleButtonVisible = true;
-
         public void ShowStartNewBattleButton(bool show)
         {
-            startNewBattleButtonVisible = show;
         }
     }
 
@@ -156,9 +147,8 @@ namespace ZENVINIA
         public ZENVINIAScreen zenviniaScreen = new ZENVINIAScreen();
 
         /// <summary>
-        /// Whether the multiplayer screen was opened, and how many times.
+        /// How many times the multiplayer screen was opened.
         /// </summary>
-        public bool screenShown;
         public int screenShownCount;
 
         /// <summary>
@@ -175,7 +165,6 @@ namespace ZENVINIA
         public void ShowMultiplayerScreen(bool instant)
         {
             Debug.Log("[ZENVINIA] multiplayer screen opened");
-            screenShown = true;
             screenShownCount++;
 
             if (screenObject == null)
@@ -206,14 +195,6 @@ namespace ZENVINIA
         }
 
         /// <summary>
-        /// The screen's challenge: played against the challenger's ghost.
-        /// </summary>
-        public void StartChallenge(string primaryData, byte[] additionalData)
-        {
-            startMatch(true, primaryData, additionalData, null, null);
-        }
-
-        /// <summary>
         /// Plays the challenge the screen holds.
         /// </summary>
         public void StartChallenge()
@@ -236,7 +217,6 @@ namespace ZENVINIA
             }
 
             Debug.Log("[ZENVINIA] " + (isChallenged ? "challenge from " + opponentName : "random match") + " started");
-            screenShown = false;
             UnityEngine.Object.Destroy(screenObject);
             screenObject = null;
 

@@ -12,7 +12,6 @@ namespace UnityEngine
     public enum NetworkReachability
     {
         NotReachable = 0,
-        ReachableViaCarrierDataNetwork = 1,
         ReachableViaLocalAreaNetwork = 2
     }
 
@@ -45,9 +44,7 @@ namespace UnityEngine
         public static void Log(object message) { Write("[Log] ", message); }
         public static void Log(object message, Object context) { Write("[Log] ", message); }
         public static void LogWarning(object message) { Write("[Warning] ", message); }
-        public static void LogWarning(object message, Object context) { Write("[Warning] ", message); }
         public static void LogError(object message) { Write("[Error] ", message); }
-        public static void LogError(object message, Object context) { Write("[Error] ", message); }
 
         public static void LogException(Exception exception)
         {
@@ -59,11 +56,6 @@ namespace UnityEngine
                     where = " (" + lines[0].Trim() + ")";
             }
             Write("[Error] ", exception.GetType().Name + ": " + exception.Message + where);
-        }
-
-        public static void LogException(Exception exception, Object context)
-        {
-            LogException(exception);
         }
 
         static void Write(string prefix, object message)
@@ -185,8 +177,6 @@ namespace UnityEngine
             return s_Ints.TryGetValue(key, out v) ? v : defaultValue;
         }
 
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
         public static float GetFloat(string key, float defaultValue)
         {
             Load();
@@ -207,13 +197,6 @@ namespace UnityEngine
         {
             Load();
             return s_Ints.ContainsKey(key) || s_Floats.ContainsKey(key) || s_Strings.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Load();
-            Remove(key);
-            Write();
         }
 
         public static void DeleteAll()
@@ -246,11 +229,6 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             return Load(path, typeof(T)) as T;
-        }
-
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
         }
 
         public static Object Load(string path, Type systemTypeInstance)
@@ -300,11 +278,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Return = 13,
-        Escape = 27,
-        Space = 32
+        Escape = 27
     }
 
     /// <summary>Keys and mouse buttons as the host sets them (EngineHost.SetKey / SetMouseButton).
@@ -313,17 +287,11 @@ namespace UnityEngine
     {
         internal static HashSet<KeyCode> held = new HashSet<KeyCode>();
         internal static HashSet<KeyCode> down = new HashSet<KeyCode>();
-        internal static HashSet<KeyCode> up = new HashSet<KeyCode>();
         internal static bool[] buttonHeld = new bool[3];
         internal static bool[] buttonDown = new bool[3];
         internal static bool[] buttonUp = new bool[3];
 
-        public static Vector3 mousePosition { get; internal set; }
-
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetMouseButton(int button) { return buttonHeld[button]; }
         public static bool GetMouseButtonDown(int button) { return buttonDown[button]; }
         public static bool GetMouseButtonUp(int button) { return buttonUp[button]; }
 
@@ -331,8 +299,8 @@ namespace UnityEngine
         {
             if (pressed && held.Add(key))
                 down.Add(key);
-            else if (!pressed && held.Remove(key))
-                up.Add(key);
+            else if (!pressed)
+                held.Remove(key);
         }
 
         internal static void SetMouseButton(int button, bool pressed)
@@ -348,7 +316,6 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             down.Clear();
-            up.Clear();
             for (int i = 0; i < buttonDown.Length; i++)
             {
                 buttonDown[i] = false;
@@ -362,7 +329,6 @@ namespace UnityEngine
             EndFrame();
             for (int i = 0; i < buttonHeld.Length; i++)
                 buttonHeld[i] = false;
-            mousePosition = Vector3.zero;
         }
     }
 
@@ -385,43 +351,21 @@ namespace UnityEngine
         class LocalUser : SocialPlatforms.ILocalUser
         {
             public string userName { get { return Environment.UserName; } }
-            public bool authenticated { get { return false; } }
         }
     }
 
     /// <summary>The Java bridge does nothing on this machine. Calls returning a Java object return a
     /// new inert one; "getPath" returns the temporary directory (where an Android files dir would be);
     /// other calls return the type's default.</summary>
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
-        protected string m_ClassName;
-
         public AndroidJavaObject(string className, params object[] args)
-        {
-            m_ClassName = className;
-        }
-
-        public void Call(string methodName, params object[] args)
         {
         }
 
         public T Call<T>(string methodName, params object[] args)
         {
             return Result<T>(methodName);
-        }
-
-        public void CallStatic(string methodName, params object[] args)
-        {
-        }
-
-        public T CallStatic<T>(string methodName, params object[] args)
-        {
-            return Result<T>(methodName);
-        }
-
-        public T Get<T>(string fieldName)
-        {
-            return Result<T>(fieldName);
         }
 
         public T GetStatic<T>(string fieldName)
@@ -436,10 +380,6 @@ namespace UnityEngine
             if (typeof(T) == typeof(string) && member == "getPath")
                 return (T)(object)Path.GetTempPath().TrimEnd(Path.DirectorySeparatorChar);
             return default(T);
-        }
-
-        public void Dispose()
-        {
         }
     }
 
@@ -476,6 +416,5 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         string userName { get; }
-        bool authenticated { get; }
     }
 }

@@ -13,22 +13,11 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         public string text = "";
-        public Color color = Color.white;
     }
 
     public class Material : Object
     {
         public Color color = Color.white;
-
-        public Material()
-        {
-        }
-
-        public Material(Material source)
-        {
-            color = source.color;
-            name = source.name;
-        }
     }
 
     public class Renderer : Component
@@ -59,12 +48,6 @@ namespace UnityEngine
     {
         Vector3[] m_Positions = new Vector3[2];
 
-        public int positionCount
-        {
-            get { return m_Positions.Length; }
-            set { Array.Resize(ref m_Positions, value); }
-        }
-
         public void SetPosition(int index, Vector3 position)
         {
             m_Positions[index] = position;
@@ -76,47 +59,26 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Records that it was played (PlayCount, isPlaying).</summary>
+    /// <summary>Records that it was played (PlayCount).</summary>
     public class ParticleSystem : Component
     {
         public int PlayCount;
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
             PlayCount++;
-            isPlaying = true;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
         }
     }
 
-    /// <summary>Keeps the last state played, the triggers set and the parameters.</summary>
+    /// <summary>Keeps the triggers set.</summary>
     public class Animator : Behaviour
     {
-        public string CurrentState;
         public List<string> Triggers = new List<string>();
-        Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
-
-        public void Play(string stateName)
-        {
-            CurrentState = stateName;
-        }
 
         public void SetTrigger(string name)
         {
             Triggers.Add(name);
         }
-
-        public void SetBool(string name, bool value) { m_Parameters[name] = value; }
-        public bool GetBool(string name) { object v; return m_Parameters.TryGetValue(name, out v) && (bool)v; }
-        public void SetInteger(string name, int value) { m_Parameters[name] = value; }
-        public int GetInteger(string name) { object v; return m_Parameters.TryGetValue(name, out v) ? (int)v : 0; }
-        public void SetFloat(string name, float value) { m_Parameters[name] = value; }
-        public float GetFloat(string name) { object v; return m_Parameters.TryGetValue(name, out v) ? (float)v : 0f; }
     }
 
     public class Camera : Behaviour
@@ -124,19 +86,6 @@ namespace UnityEngine
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
         public RenderTexture targetTexture;
         public int RenderCount;
-
-        public static Camera main
-        {
-            get
-            {
-                foreach (Object o in Engine.FindObjects(typeof(Camera)))
-                {
-                    if (((Camera)o).CompareTag("MainCamera"))
-                        return (Camera)o;
-                }
-                return null;
-            }
-        }
 
         /// <summary>Renders nothing: a target texture stays blank. Counts the calls.</summary>
         public void Render()
@@ -155,10 +104,8 @@ namespace UnityEngine
 
     public enum TextureFormat
     {
-        Alpha8 = 1,
         RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5
+        RGBA32 = 4
     }
 
     /// <summary>Holds RGBA pixels; ReadPixels copies the active render target (blank), EncodeToPNG writes a real PNG.</summary>
@@ -175,16 +122,6 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
             m_Pixels = new Color[width * height];
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            return m_Pixels[y * width + x];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            m_Pixels[y * width + x] = color;
         }
 
         public void ReadPixels(Rect source, int destX, int destY)
@@ -297,41 +234,22 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture;
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            Sprite s = new Sprite();
-            s.texture = texture;
-            return s;
+            return new Sprite();
         }
     }
 
     public class TextAsset : Object
     {
         string m_Text;
-        byte[] m_Bytes;
-
-        public TextAsset()
-        {
-            m_Text = "";
-            m_Bytes = new byte[0];
-        }
-
-        public TextAsset(string text)
-        {
-            m_Text = text;
-            m_Bytes = System.Text.Encoding.UTF8.GetBytes(text);
-        }
 
         internal TextAsset(byte[] bytes)
         {
-            m_Bytes = bytes;
             m_Text = System.Text.Encoding.UTF8.GetString(bytes);
         }
 
         public string text { get { return m_Text; } }
-        public byte[] bytes { get { return m_Bytes; } }
     }
 
     // ---------------------------------------------------------------- 2D physics (no solver)
@@ -339,34 +257,17 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints2D
     {
-        None = 0,
         FreezePositionX = 1,
         FreezePositionY = 2,
-        FreezePosition = 3,
-        FreezeRotation = 4,
-        FreezeAll = 7
+        FreezePosition = 3
     }
 
     public class Rigidbody2D : Component
     {
         public RigidbodyConstraints2D constraints;
         public Vector2 velocity;
-        public float angularVelocity;
         public bool isKinematic;
         public float gravityScale = 1f;
-        public float mass = 1f;
-
-        public Vector2 position
-        {
-            get { return transform.position; }
-            set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
-        }
-
-        public float rotation
-        {
-            get { return transform.eulerAngles.z; }
-            set { transform.rotation = Quaternion.Euler(0f, 0f, value); }
-        }
     }
 
     public class Joint2D : Behaviour
@@ -376,8 +277,6 @@ namespace UnityEngine
 
     public class AnchoredJoint2D : Joint2D
     {
-        public Vector2 anchor;
-        public Vector2 connectedAnchor;
     }
 
     public class HingeJoint2D : AnchoredJoint2D
@@ -386,33 +285,10 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true;
-        public bool isTrigger;
-
-        /// <summary>A zero-size box at the transform's world position (BoxCollider gives a size).</summary>
-        public virtual Bounds bounds
+        /// <summary>A zero-size box at the transform's world position.</summary>
+        public Bounds bounds
         {
             get { return new Bounds(transform.position, Vector3.zero); }
-        }
-    }
-
-    public class BoxCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public Vector3 size = Vector3.one;
-
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                return new Bounds(transform.TransformPoint(center), Abs(Vector3.Scale(size, s)));
-            }
-        }
-
-        internal static Vector3 Abs(Vector3 v)
-        {
-            return new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
         }
     }
 
@@ -420,20 +296,6 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public Vector2 offset = Vector2.zero;
-
-        public Rigidbody2D attachedRigidbody
-        {
-            get
-            {
-                for (Transform t = transform; t != null; t = t.parent)
-                {
-                    Rigidbody2D rb = t.GetComponent<Rigidbody2D>();
-                    if (rb != null)
-                        return rb;
-                }
-                return null;
-            }
-        }
 
         /// <summary>A zero-size box at the offset from the transform (BoxCollider2D gives a size).</summary>
         public virtual Bounds bounds
@@ -459,14 +321,9 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        internal Collider2D m_Collider;
         internal GameObject m_GameObject;
 
-        /// <summary>The collider that was hit (of the other object).</summary>
-        public Collider2D collider { get { return m_Collider; } }
         public GameObject gameObject { get { return m_GameObject; } }
-        public Transform transform { get { return m_GameObject.transform; } }
-        public Rigidbody2D rigidbody { get { return m_Collider == null ? null : m_Collider.attachedRigidbody; } }
     }
 
     public struct RaycastHit2D
@@ -474,35 +331,12 @@ namespace UnityEngine
         internal Collider2D m_Collider;
 
         public Vector2 point;
-        public Vector2 normal;
-        public float distance;
-        public float fraction;
 
         public Collider2D collider { get { return m_Collider; } }
-        public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
-        public Rigidbody2D rigidbody { get { return m_Collider == null ? null : m_Collider.attachedRigidbody; } }
-
-        public static implicit operator bool(RaycastHit2D hit)
-        {
-            return hit.m_Collider != null;
-        }
     }
 
     public static class Physics2D
     {
-        public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
-
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
-        {
-            return Raycast(origin, direction, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
-        {
-            return Raycast(origin, direction, distance, DefaultRaycastLayers);
-        }
-
         /// <summary>The nearest enabled collider on an active object of the masked layers whose box the
         /// ray crosses within distance. A ray that starts inside a box hits it at the origin.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
@@ -519,27 +353,22 @@ namespace UnityEngine
                     continue;
                 Bounds b = col.bounds;
                 float t;
-                Vector2 normal;
-                if (!RayBox(origin, dir, b.min, b.max, out t, out normal))
+                if (!RayBox(origin, dir, b.min, b.max, out t))
                     continue;
                 if (t <= distance && t < bestT)
                 {
                     bestT = t;
                     best.m_Collider = col;
                     best.point = origin + dir * t;
-                    best.normal = normal;
-                    best.distance = t;
-                    best.fraction = float.IsInfinity(distance) ? 0f : t / distance;
                 }
             }
             return best;
         }
 
         /// <summary>Slab test of a ray against an axis-aligned box in x and y.</summary>
-        static bool RayBox(Vector2 o, Vector2 d, Vector2 min, Vector2 max, out float tHit, out Vector2 normal)
+        static bool RayBox(Vector2 o, Vector2 d, Vector2 min, Vector2 max, out float tHit)
         {
             float tNear = 0f, tFar = float.PositiveInfinity;
-            normal = Vector2.zero;
             tHit = 0f;
             for (int axis = 0; axis < 2; axis++)
             {
@@ -555,19 +384,14 @@ namespace UnityEngine
                 }
                 float t1 = (lo - oa) / da;
                 float t2 = (hi - oa) / da;
-                float sign = -1f;
                 if (t1 > t2)
                 {
                     float tmp = t1;
                     t1 = t2;
                     t2 = tmp;
-                    sign = 1f;
                 }
                 if (t1 > tNear)
-                {
                     tNear = t1;
-                    normal = axis == 0 ? new Vector2(sign, 0f) : new Vector2(0f, sign);
-                }
                 if (t2 < tFar)
                     tFar = t2;
                 if (tNear > tFar)

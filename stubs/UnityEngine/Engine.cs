@@ -21,17 +21,7 @@ namespace UnityEngine
         internal static int frame;
         static int suspendActivation;
         static List<Object> pendingDestroys = new List<Object>();
-        static List<KeyValuePair<Object, float>> timedDestroys = new List<KeyValuePair<Object, float>>();
         static string pendingScene;
-
-        class PendingInvoke
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public float time;
-        }
-
-        static List<PendingInvoke> invokes = new List<PendingInvoke>();
 
         // ---------------------------------------------------------------- registry
 
@@ -200,11 +190,6 @@ namespace UnityEngine
 
         internal static Object Instantiate(Object original)
         {
-            return Instantiate(original, false, Vector3.zero, Quaternion.identity, null);
-        }
-
-        internal static Object Instantiate(Object original, bool setPose, Vector3 position, Quaternion rotation, Transform parent = null)
-        {
             if ((object)original == null)
                 throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject;
@@ -221,16 +206,6 @@ namespace UnityEngine
             foreach (Component c in copies)
                 RemapFields(c, map);
 
-            if (parent != null)
-            {
-                copy.m_Transform.m_Parent = parent;
-                parent.m_Children.Add(copy.m_Transform);
-            }
-            if (setPose)
-            {
-                copy.m_Transform.position = position;
-                copy.m_Transform.rotation = rotation;
-            }
             RefreshActivation(copy);
             return original is GameObject ? copy : map[original];
         }
@@ -250,7 +225,6 @@ namespace UnityEngine
                 cc.m_Awoken = false;
                 cc.m_EnabledCalled = false;
                 cc.m_Started = false;
-                cc.m_StartCalling = false;
                 if (cc is MonoBehaviour)
                     ((MonoBehaviour)cc).m_Coroutines = new List<Coroutine>();
                 if (cc is Transform)
@@ -330,13 +304,11 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- destroy
 
-        internal static void Destroy(Object obj, float t)
+        internal static void Destroy(Object obj)
         {
             if ((object)obj == null || obj.m_Destroyed)
                 return;
-            if (t > 0f)
-                timedDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
-            else if (inFrame)
+            if (inFrame)
             {
                 if (!pendingDestroys.Contains(obj))
                     pendingDestroys.Add(obj);
@@ -413,20 +385,11 @@ namespace UnityEngine
                 StopAll((MonoBehaviour)c);
             if (c.m_Awoken && c is MonoBehaviour)
                 CallMessage(c, "OnDestroy");
-            CancelInvoke(c as MonoBehaviour, null);
             c.m_Destroyed = true;
         }
 
         static void FlushDestroys()
         {
-            for (int i = timedDestroys.Count - 1; i >= 0; i--)
-            {
-                if (timedDestroys[i].Value <= Time.time)
-                {
-                    pendingDestroys.Add(timedDestroys[i].Key);
-                    timedDestroys.RemoveAt(i);
-                }
-            }
             while (pendingDestroys.Count > 0)
             {
                 Object[] batch = pendingDestroys.ToArray();
@@ -582,42 +545,6 @@ namespace UnityEngine
             return true;
         }
 
-        // ---------------------------------------------------------------- invoke
-
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time)
-        {
-            PendingInvoke p = new PendingInvoke();
-            p.owner = owner;
-            p.method = method;
-            p.time = Time.time + time;
-            invokes.Add(p);
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            if ((object)owner == null)
-                return;
-            invokes.RemoveAll(p => p.owner == (object)owner && (method == null || p.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Exists(p => p.owner == (object)owner && p.method == method);
-        }
-
-        static void RunInvokes()
-        {
-            foreach (PendingInvoke p in invokes.ToArray())
-            {
-                if (p.time <= Time.time && invokes.Contains(p))
-                {
-                    invokes.Remove(p);
-                    if (!p.owner.m_Destroyed)
-                        CallMessage(p.owner, p.method);
-                }
-            }
-        }
-
         // ---------------------------------------------------------------- frame
 
         static void RunStarts()
@@ -655,7 +582,6 @@ namespace UnityEngine
                 RunStarts();
                 CallAll("Update");
                 ResumeCoroutines(ReadyInUpdate);
-                RunInvokes();
                 CallAll("LateUpdate");
                 inEndOfFrame = true;
                 ResumeCoroutines(co => co.m_Wait is WaitForEndOfFrame && co.m_EndOfFrameDue <= frame);
@@ -722,9 +648,7 @@ namespace UnityEngine
                     go.m_Transform.m_Parent.m_Children.Remove(go.m_Transform);
             }
             coroutines.Clear();
-            invokes.Clear();
             pendingDestroys.Clear();
-            timedDestroys.Clear();
             pendingScene = null;
             inFrame = false;
             inEndOfFrame = false;

@@ -50,7 +50,6 @@ namespace UnityEngine
         {
             Collision2D collision = new Collision2D();
             collision.m_GameObject = other;
-            collision.m_Collider = other.GetComponent<Collider2D>();
             Send(target, "OnCollisionEnter2D", collision);
         }
 
@@ -103,16 +102,15 @@ namespace UnityEngine
             });
         }
 
-        /// <summary>Presses (true) or releases a key: Input.GetKeyDown / GetKeyUp report it during the next frame.</summary>
+        /// <summary>Presses (true) or releases a key: Input.GetKeyDown reports it during the next frame.</summary>
         public static void SetKey(KeyCode key, bool pressed)
         {
             Input.SetKey(key, pressed);
         }
 
-        /// <summary>Presses or releases a mouse button (a touch is button 0) at a screen position.</summary>
-        public static void SetMouseButton(int button, bool pressed, Vector3 position = default(Vector3))
+        /// <summary>Presses or releases a mouse button (a touch is button 0).</summary>
+        public static void SetMouseButton(int button, bool pressed)
         {
-            Input.mousePosition = position;
             Input.SetMouseButton(button, pressed);
         }
 
@@ -141,12 +139,10 @@ namespace UnityEngine
         static float s_TimeScale = 1f;
 
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static int frameCount { get { return Engine.frame; } }
 
         public static float timeScale
         {
@@ -156,7 +152,6 @@ namespace UnityEngine
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             deltaTime = dt * s_TimeScale;
             fixedDeltaTime = deltaTime;
             time += deltaTime;
@@ -168,7 +163,6 @@ namespace UnityEngine
         {
             s_TimeScale = 1f;
             deltaTime = 0f;
-            unscaledDeltaTime = 0f;
             time = 0f;
             unscaledTime = 0f;
             realtimeSinceStartup = 0f;

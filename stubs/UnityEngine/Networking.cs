@@ -43,11 +43,6 @@ namespace UnityEngine.Networking
             m_Writer.Write(value);
         }
 
-        public void Write(string value)
-        {
-            m_Writer.Write(value ?? "");
-        }
-
         public byte[] ToArray()
         {
             m_Writer.Flush();
@@ -67,11 +62,6 @@ namespace UnityEngine.Networking
         public int ReadInt32()
         {
             return m_Reader.ReadInt32();
-        }
-
-        public string ReadString()
-        {
-            return m_Reader.ReadString();
         }
     }
 
@@ -162,7 +152,6 @@ namespace UnityEngine.Networking
                 if (handlers.TryGetValue(msgType, out handler))
                 {
                     NetworkMessage message = new NetworkMessage();
-                    message.msgType = msgType;
                     message.conn = this;
                     message.reader = new NetworkReader(data);
                     handler(message);
@@ -173,7 +162,6 @@ namespace UnityEngine.Networking
 
     public class NetworkMessage
     {
-        public short msgType;
         public NetworkConnection conn;
         public NetworkReader reader;
 
@@ -191,11 +179,6 @@ namespace UnityEngine.Networking
         static Dictionary<short, NetworkMessageDelegate> s_Handlers = new Dictionary<short, NetworkMessageDelegate>();
         static Dictionary<int, NetworkConnection> s_Connections = new Dictionary<int, NetworkConnection>();
         static int s_NextConnectionId;
-
-        public static bool active
-        {
-            get { return s_Listener != null; }
-        }
 
         public static void RegisterHandler(short msgType, NetworkMessageDelegate handler)
         {
@@ -365,11 +348,6 @@ namespace UnityEngine.Networking
 
         UdpClient m_Socket;
         volatile bool m_Running;
-
-        public bool running
-        {
-            get { return m_Running; }
-        }
 
         public bool StartAsServer()
         {

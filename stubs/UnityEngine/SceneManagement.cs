@@ -3,25 +3,11 @@
 // the builder the host registered for that name (EngineHost.RegisterScene).
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        internal string m_Name;
-
-        public string name { get { return m_Name; } }
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(string sceneName)
         {
             Engine.LoadScene(sceneName);
-        }
-
-        public static Scene GetActiveScene()
-        {
-            Scene s = new Scene();
-            s.m_Name = Application.loadedLevelName;
-            return s;
         }
     }
 }

@@ -1,8 +1,6 @@
 // Stand-in for the Unity engine's UI system (UnityEngine.UI and UnityEngine.EventSystems): the
-// graphics keep their state (text, colour, fill, texture) and draw nothing; Selectable and the
+// graphics keep their state (text, fill, texture) and draw nothing; Selectable and the
 // event interfaces are what the more-games buttons build on.
-using System;
-
 namespace UnityEngine.EventSystems
 {
     public class BaseEventData
@@ -60,14 +58,8 @@ namespace UnityEngine.UI
 
     public class Graphic : UIBehaviour
     {
-        public Color color = Color.white;
-
-        /// <summary>The alpha the last CrossFadeAlpha faded to (applied at once: nothing animates).</summary>
-        public float CrossFadeTargetAlpha = 1f;
-
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
         {
-            CrossFadeTargetAlpha = alpha;
         }
     }
 
@@ -78,7 +70,6 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        public Sprite sprite;
         public float fillAmount = 1f;
     }
 
@@ -87,19 +78,14 @@ namespace UnityEngine.UI
         public Texture texture;
     }
 
-    /// <summary>Tracks whether it is selected (OnSelect / OnDeselect).</summary>
     public class Selectable : UIBehaviour, ISelectHandler, IDeselectHandler
     {
-        public bool IsSelected;
-
         public virtual void OnSelect(BaseEventData eventData)
         {
-            IsSelected = true;
         }
 
         public virtual void OnDeselect(BaseEventData eventData)
         {
-            IsSelected = false;
         }
     }
 }
