@@ -1,6 +1,7 @@
 // The character prefabs as the engine would hold them: the game character that climbs in GameScene
 // and the character the menus show. Made once, out of the scene, for SharedManager to Instantiate.
 using UnityEngine;
+using static Layout;
 
 public static class CharacterPrefabs
 {
@@ -41,33 +42,25 @@ public static class CharacterPrefabs
         }
     }
 
-    static GameObject Child(GameObject parent, string name, Vector3 localPosition)
-    {
-        GameObject obj = new GameObject(name);
-        obj.transform.parent = parent.transform;
-        obj.transform.localPosition = localPosition;
-        return obj;
-    }
-
     static CharacterBase BuildPlayer()
     {
         GameObject root = EngineHost.CreatePrefab("Character");
 
         // Children first, then components (a prefab's parts must belong to it before they get any).
-        GameObject rope = Child(root, "Rope", Vector3.zero);
-        GameObject anchorLeft = Child(rope, "AnchorLeft", new Vector3(-0.3f, 0.2f, 0f));
-        GameObject anchorRight = Child(rope, "AnchorRight", new Vector3(0.3f, 0.2f, 0f));
-        GameObject anchorCenter = Child(rope, "AnchorCenter", new Vector3(0f, 0.3f, 0f));
-        GameObject ropeParticles = Child(rope, "RopeParticles", Vector3.zero);
-        GameObject body = Child(root, "Body", Vector3.zero);
-        GameObject bodyToFlip = Child(body, "BodyToFlip", Vector3.zero);
-        GameObject leftArm = Child(bodyToFlip, "LeftArm", new Vector3(-0.3f, 0.1f, 0f));
-        GameObject rightArm = Child(bodyToFlip, "RightArm", new Vector3(0.3f, 0.1f, 0f));
-        GameObject eyes = Child(bodyToFlip, "Eyes", new Vector3(0f, 0.15f, 0f));
-        GameObject particles = Child(root, "DeathParticles", Vector3.zero);
-        GameObject ghostElements = Child(root, "GhostElements", Vector3.zero);
-        GameObject ghostScore = Child(root, "GhostScore", new Vector3(0f, 0.8f, 0f));
-        GameObject ghostText = Child(ghostScore, "GhostText", Vector3.zero);
+        GameObject rope = Obj("Rope", root);
+        GameObject anchorLeft = Obj("AnchorLeft", rope, -0.3f, 0.2f);
+        GameObject anchorRight = Obj("AnchorRight", rope, 0.3f, 0.2f);
+        GameObject anchorCenter = Obj("AnchorCenter", rope, 0f, 0.3f);
+        GameObject ropeParticles = Obj("RopeParticles", rope);
+        GameObject body = Obj("Body", root);
+        GameObject bodyToFlip = Obj("BodyToFlip", body);
+        GameObject leftArm = Obj("LeftArm", bodyToFlip, -0.3f, 0.1f);
+        GameObject rightArm = Obj("RightArm", bodyToFlip, 0.3f, 0.1f);
+        GameObject eyes = Obj("Eyes", bodyToFlip, 0f, 0.15f);
+        GameObject particles = Obj("DeathParticles", root);
+        GameObject ghostElements = Obj("GhostElements", root);
+        GameObject ghostScore = Obj("GhostScore", root, 0f, 0.8f);
+        GameObject ghostText = Obj("GhostText", ghostScore);
 
         CharacterBase character = root.AddComponent<CharacterBase>();
         character.Animation = root.AddComponent<Animator>();
@@ -113,8 +106,8 @@ public static class CharacterPrefabs
     static CharacterBase BuildUI()
     {
         GameObject root = EngineHost.CreatePrefab("CharacterUI");
-        GameObject lineObject = Child(root, "Line_UI", Vector3.zero);
-        GameObject nameObject = Child(root, "CharacterName", new Vector3(0f, -0.8f, 0f));
+        GameObject lineObject = Obj("Line_UI", root);
+        GameObject nameObject = Obj("CharacterName", root, 0f, -0.8f);
 
         CharacterBase character = root.AddComponent<CharacterBase>();
         character.Animation = root.AddComponent<Animator>();

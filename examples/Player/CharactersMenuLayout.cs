@@ -14,10 +14,6 @@ public static class CharactersMenuLayout
             container.AddComponent<PopupController>();
         }
 
-        GameObject menu = new GameObject("CharactersMenu");
-        menu.transform.parent = container.transform;
-        menu.transform.localPosition = Vector3.zero;
-
-        return menu.AddComponent<GetCharactersMenuController>();
+        return Layout.Obj("CharactersMenu", container).AddComponent<GetCharactersMenuController>();
     }
 }

@@ -1,16 +1,17 @@
 // GameScene as the engine would load it: its objects, their components and how their fields point.
 using UnityEngine;
+using static Layout;
 
 public static class GameSceneLayout
 {
     public static void Build()
     {
-        GameObject managerObject = new GameObject("GameManager");
-        GameObject players = new GameObject("Players");
-        GameObject hud = new GameObject("HUD");
-        GameObject tapToStart = Label(hud, "TapToStart", "touch to start");
-        GameObject paused = Label(hud, "Paused", "paused - touch to resume");
-        GameObject gameOver = Label(hud, "GameOver", "game over");
+        GameObject managerObject = Obj("GameManager");
+        GameObject players = Obj("Players");
+        GameObject hud = Obj("HUD");
+        GameObject tapToStart = Text("TapToStart", hud, "touch to start").gameObject;
+        GameObject paused = Text("Paused", hud, "paused - touch to resume").gameObject;
+        GameObject gameOver = Text("GameOver", hud, "game over").gameObject;
         paused.SetActive(false);
         gameOver.SetActive(false);
 
@@ -19,13 +20,13 @@ public static class GameSceneLayout
         manager.TapToStartContainer = tapToStart;
         manager.PauseContainer = paused;
         manager.GameOverContainer = gameOver;
-        manager.ScoreLabel = Label(hud, "ScoreLabel", "0").GetComponent<TextMesh>();
-        manager.DiamondsLabel = Label(hud, "DiamondsLabel", "0").GetComponent<TextMesh>();
+        manager.ScoreLabel = Text("ScoreLabel", hud, "0");
+        manager.DiamondsLabel = Text("DiamondsLabel", hud, "0");
 
         // The tower: walls of obstacles on both sides, their inner faces at x = -2.5 and 2.5, so a
         // rope thrown up and to either side from the middle hits one. Obstacle1 moves.
         // The lowest pair reaches far down, for a player who lets go and falls.
-        GameObject tower = new GameObject("Tower");
+        GameObject tower = Obj("Tower");
         for (int i = 0; i < 6; i++)
         {
             bool left = i % 2 == 0;
@@ -45,28 +46,16 @@ public static class GameSceneLayout
         Box(tower, "CheckPoint", "CheckPoint", new Vector3(0f, 5f, 0f), new Vector2(5f, 0.2f), true);
         Box(tower, "Diamond2", "Diamonds", new Vector3(0f, 6f, 0f), new Vector2(0.5f, 0.5f), true).AddComponent<DiamondController>();
 
-        GameObject highScore = new GameObject("HighScore");
-        highScore.transform.parent = tower.transform;
-        highScore.transform.localPosition = new Vector3(0f, 7f, 0f);
+        GameObject highScore = Obj("HighScore", tower, 0f, 7f);
         GameObject lane = Box(highScore, "HighScoreLane", "HighScoreLane", Vector3.zero, new Vector2(5f, 0.2f), true);
         HighScoreController highScoreController = highScore.AddComponent<HighScoreController>();
         highScoreController.BreakAnimator = highScore.AddComponent<Animator>();
         highScoreController.Lane = lane;
     }
 
-    static GameObject Label(GameObject parent, string name, string text)
-    {
-        GameObject obj = new GameObject(name);
-        obj.transform.parent = parent.transform;
-        obj.AddComponent<TextMesh>().text = text;
-        return obj;
-    }
-
     static GameObject Box(GameObject parent, string name, string layer, Vector3 localPosition, Vector2 size, bool isTrigger)
     {
-        GameObject obj = new GameObject(name);
-        obj.transform.parent = parent.transform;
-        obj.transform.localPosition = localPosition;
+        GameObject obj = Obj(name, parent, localPosition.x, localPosition.y);
         obj.layer = LayerMask.NameToLayer(layer);
         BoxCollider2D collider = obj.AddComponent<BoxCollider2D>();
         collider.size = size;

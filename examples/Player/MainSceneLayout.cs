@@ -2,6 +2,7 @@
 // Containers a designer leaves hidden start inactive; the popups' controllers show them.
 using System.Collections.Generic;
 using UnityEngine;
+using static Layout;
 
 public static class MainSceneLayout
 {
@@ -200,26 +201,6 @@ public static class MainSceneLayout
             window.GetComponentsInChildren<MenuNavButton>(true, window.buttonsList);
             window.MakeButtonsConnections();
         }
-    }
-
-    static GameObject Obj(string name, GameObject parent = null, float x = 0f, float y = 0f, bool active = true)
-    {
-        GameObject obj = new GameObject(name);
-        if (parent != null)
-        {
-            obj.transform.parent = parent.transform;
-        }
-
-        obj.transform.localPosition = new Vector3(x, y, 0f);
-        obj.SetActive(active);
-        return obj;
-    }
-
-    static TextMesh Text(string name, GameObject parent, string text, float x = 0f, float y = 0f)
-    {
-        TextMesh mesh = Obj(name, parent, x, y).AddComponent<TextMesh>();
-        mesh.text = text;
-        return mesh;
     }
 
     /// <summary>

@@ -2,6 +2,7 @@
 // (save, shared state, sound, scenes, back key, achievements, store, pad buttons and their
 // highlight) that ImmortalManagerHelper instantiates once and that lives across scene loads.
 using UnityEngine;
+using static Layout;
 
 public static class ManagerPrefab
 {
@@ -20,21 +21,13 @@ public static class ManagerPrefab
         }
     }
 
-    static GameObject Child(GameObject parent, string name, bool active = true)
-    {
-        GameObject obj = new GameObject(name);
-        obj.transform.parent = parent.transform;
-        obj.SetActive(active);
-        return obj;
-    }
-
     static GameObject Build()
     {
         GameObject root = EngineHost.CreatePrefab("ImmortalManager");
 
         // Children first, then components (a prefab's parts must belong to it before they get any).
-        GameObject loading = Child(root, "LoadingIndicator", false);
-        GameObject inControls = Child(root, "InControls");
+        GameObject loading = Obj("LoadingIndicator", root, 0f, 0f, false);
+        GameObject inControls = Obj("InControls", root);
 
         // The save first: the other managers read it when they wake.
         root.AddComponent<SaveLoadManager>();

@@ -42,5 +42,6 @@ namespace UnityEngine.Networking.NetworkSystem
 
     public class StringMessage : MessageBase
     {
+        public string value;
     }
 }
