@@ -7,11 +7,6 @@ public class AudioManager : MonoBehaviour
 {
     public static AudioManager Instance { get; private set; }
 
-    /// <summary>
-    /// Name of the last sound played.
-    /// </summary>
-    public string LastPlayed;
-
     void Awake()
     {
         Instance = this;
@@ -24,7 +19,6 @@ public class AudioManager : MonoBehaviour
 
     public void PlayOneShoot(string soundName)
     {
-        LastPlayed = soundName;
         Debug.Log("[Sound] " + soundName);
     }
 }

@@ -10,11 +10,7 @@ public class BirbController : MonoBehaviour
 
     public void ToggleBirb(bool active, int reward)
     {
-        (Badge != null ? Badge : gameObject).SetActive(active);
-
-        if (RewardLabel != null)
-        {
-            RewardLabel.text = "+" + reward.ToString();
-        }
+        Badge.SetActive(active);
+        RewardLabel.text = "+" + reward.ToString();
     }
 }

@@ -10,11 +10,6 @@ public class GetCharactersMenuController : MonoBehaviour
 
     const int charactersCount = 67;
 
-    /// <summary>
-    /// Parent of the character entries; the controller's own object when not set.
-    /// </summary>
-    public GameObject EntriesContainer;
-
     TextMesh[] entries;
 
     /// <summary>
@@ -24,12 +19,11 @@ public class GetCharactersMenuController : MonoBehaviour
     {
         if (entries == null)
         {
-            Transform parent = EntriesContainer != null ? EntriesContainer.transform : transform;
             entries = new TextMesh[charactersCount];
             for (int i = 0; i < charactersCount; i++)
             {
                 GameObject entry = new GameObject("Character_" + i.ToString("D3"));
-                entry.transform.parent = parent;
+                entry.transform.parent = transform;
                 entry.transform.localPosition = new Vector3((i % 4) * 2f - 3f, -(i / 4) * 2f, 0f);
                 entries[i] = entry.AddComponent<TextMesh>();
             }

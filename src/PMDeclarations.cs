@@ -28,8 +28,6 @@ public enum GPLogLevel
 /// </summary>
 public class PMXmlValue
 {
-    public PMXmlValueType type;
-    public string value;
 }
 
 /// <summary>
@@ -37,8 +35,6 @@ public class PMXmlValue
 /// </summary>
 public class PMCrossPromoApplication
 {
-    public string appId;
-    public string name;
 }
 
 /// <summary>

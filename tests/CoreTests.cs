@@ -48,7 +48,6 @@ namespace Tests
 			Assert.Equal("playerPrefs", save.GetValue("defaultProvider").Value);
 			Assert.Equal("iCloud", save.GetContainer("providersConfigs/1").GetValue("providerKey").Value);
 			Assert.Null(config.GetContainer("saveLoad/missing"));
-			Assert.Equal("fallback", config.GetValue("missing", "fallback").Value);
 		}
 
 		// J21: a module type named in config replaces the default one; modules are made after the

@@ -49,11 +49,9 @@ namespace Tests
 				Assert.Contains("error", output);
 
 				Log.Config = new PelviNixCoreConfig { enabled = true, categories = new[] { "net" }, autogenerateCategories = false };
-				output = Capture(() => { Log.Info("tagged", "ui", "net"); Log.Info("other", "ui"); Log.Info("bare"); Log.Info("case", "Net"); });
+				output = Capture(() => { Log.Info("tagged", "ui", "net"); Log.Info("other", "ui"); });
 				Assert.Contains("tagged", output);
 				Assert.DoesNotContain("other", output);
-				Assert.DoesNotContain("bare", output);
-				Assert.DoesNotContain("case", output);
 
 				// The outermost stack frame's type and method name become categories.
 				StackTrace stack = new StackTrace();

@@ -96,7 +96,7 @@ public static class MainSceneLayout
 
         // Characters screen.
         main.GetCharactersContainer = Popup("GetCharactersContainer");
-        main.CharactersMenu = CharactersMenuLayout.Build(main.GetCharactersContainer);
+        main.CharactersMenu = Obj("CharactersMenu", main.GetCharactersContainer).AddComponent<GetCharactersMenuController>();
         GameObject charactersWindow = Window("MenuNav_GET_CHARACTERS", main.GetCharactersContainer, WindowType.GET_CHARACTERS);
         main.MenuNav_GET_CHARACTERS = charactersWindow;
         Button("Characters_Back", charactersWindow, -3f, -6f, "BACK", "BackFromGetCharacters");

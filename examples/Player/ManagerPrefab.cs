@@ -1,6 +1,6 @@
 // The immortal manager prefab as the engine would hold it: one object with the game's managers
-// (save, shared state, sound, scenes, back key, achievements, store, pad buttons and their
-// highlight) that ImmortalManagerHelper instantiates once and that lives across scene loads.
+// (save, shared state, sound, scenes, back key, achievements, store) that ImmortalManagerHelper
+// instantiates once and that lives across scene loads.
 using UnityEngine;
 using static Layout;
 

@@ -1,5 +1,5 @@
 // Stand-in for the iTween animation library: no animation, each tween applies its target value at
-// once and then calls its "oncomplete" method. Argument keys are matched without regard to case.
+// once. Argument keys are matched without regard to case.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -24,7 +24,7 @@ public static class iTween
     }
 
     /// <summary>
-    /// Moves to "position", or to the current position with "x", "y" or "z" replaced; in local
+    /// Moves to "position", or to the current position with "x" or "y" replaced; in local
     /// space when "islocal" is true.
     /// </summary>
     public static void MoveTo(GameObject target, Hashtable args)
@@ -43,10 +43,6 @@ public static class iTween
         {
             position.y = Convert.ToSingle(Get(args, "y"));
         }
-        if (Get(args, "z") != null)
-        {
-            position.z = Convert.ToSingle(Get(args, "z"));
-        }
 
         if (isLocal)
         {
@@ -56,7 +52,6 @@ public static class iTween
         {
             target.transform.position = position;
         }
-        Complete(target, args);
     }
 
     public static void ScaleTo(GameObject target, Vector3 scale, float time)
@@ -81,24 +76,5 @@ public static class iTween
             }
         }
         return null;
-    }
-
-    /// <summary>
-    /// Calls "oncomplete" by name on the components of "oncompletetarget" (default: the tweened
-    /// object), with "oncompleteparams" when given.
-    /// </summary>
-    private static void Complete(GameObject target, Hashtable args)
-    {
-        string method = Get(args, "oncomplete") as string;
-        if (string.IsNullOrEmpty(method))
-        {
-            return;
-        }
-        GameObject receiver = Get(args, "oncompletetarget") as GameObject;
-        if (receiver == null)
-        {
-            receiver = target;
-        }
-        receiver.SendMessage(method, Get(args, "oncompleteparams"));
     }
 }

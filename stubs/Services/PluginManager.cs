@@ -1,9 +1,10 @@
 // Stand-in for the plugin manager, the native bridge to ads, store, game services, remote config and
 // sharing. Remote parameters come from a JSON file (string -> string) named by the environment
-// variable REMOTE_PARAMS_PATH; without it every parameter is "". Never in review. No video or
-// interstitial is ever available. The store answers unpaid: buys fail, nothing is bought unless a
-// test calls MarkBoughtForTest; a buy of a product so marked succeeds. Achievements, scores, leaderboards, more games, store and review
-// pages, redeem and share print what they would show and keep it in public lists.
+// variable REMOTE_PARAMS_PATH; without it every parameter is "". No parameter is bundled with the
+// app (every local parameter is ""). Never in review. No video or interstitial is ever available.
+// The store answers unpaid: buys fail, nothing is bought unless a test calls MarkBoughtForTest; a
+// buy of a product so marked succeeds. Achievements, scores, leaderboards, more games, store and
+// review pages, redeem and share print what they would show and keep it in public lists.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,11 +23,6 @@ public static class PluginManager
     public static event AdActionString PurchaseSucceededEvent;
 
     public static bool IsPluginManagerReady { get; private set; }
-
-    /// <summary>
-    /// Parameters bundled with the app (GetLocalParameter); the host may fill them.
-    /// </summary>
-    public static readonly Dictionary<string, string> LocalParameters = new Dictionary<string, string>();
 
     /// <summary>
     /// Ids of the apps installed on this device (AppIsInstalled); the host or a test may fill them.
@@ -95,10 +91,12 @@ public static class PluginManager
         }
     }
 
+    /// <summary>
+    /// No parameter is bundled with the app here.
+    /// </summary>
     public static string GetLocalParameter(string key)
     {
-        string value;
-        return LocalParameters.TryGetValue(key, out value) ? value : "";
+        return "";
     }
 
     public static bool IsInReview()

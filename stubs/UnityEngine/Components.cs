@@ -23,24 +23,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        Material m_Material;
-
-        public Material material
-        {
-            get
-            {
-                if ((object)m_Material == null)
-                    m_Material = new Material();
-                return m_Material;
-            }
-            set { m_Material = value; }
-        }
-
-        public Material sharedMaterial
-        {
-            get { return material; }
-            set { m_Material = value; }
-        }
+        public Material sharedMaterial;
     }
 
     /// <summary>Keeps its points: GetPosition reads back what SetPosition stored.</summary>

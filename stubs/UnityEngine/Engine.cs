@@ -10,15 +10,15 @@ namespace UnityEngine
 {
     internal static class Engine
     {
-        internal static List<GameObject> gameObjects = new List<GameObject>();
+        static List<GameObject> gameObjects = new List<GameObject>();
         internal static List<Component> components = new List<Component>();
-        internal static List<Coroutine> coroutines = new List<Coroutine>();
+        static List<Coroutine> coroutines = new List<Coroutine>();
         internal static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static Dictionary<string, Object> resources = new Dictionary<string, Object>();
 
-        internal static bool inFrame;
-        internal static bool inEndOfFrame;
-        internal static int frame;
+        static bool inFrame;
+        static bool inEndOfFrame;
+        static int frame;
         static int suspendActivation;
         static List<Object> pendingDestroys = new List<Object>();
         static string pendingScene;
@@ -107,11 +107,6 @@ namespace UnityEngine
             }
             byName[name] = found;
             return found;
-        }
-
-        internal static bool HasMethod(Component c, string name)
-        {
-            return FindMethod(c.GetType(), name) != null;
         }
 
         /// <summary>Calls a script message if the script has it; exceptions are logged as the engine does.</summary>
@@ -503,6 +498,12 @@ namespace UnityEngine
                     if (co.m_Stack.Count == 0)
                     {
                         StopCoroutine(co);
+                        // A coroutine that yielded this one goes on at once, as the engine's does.
+                        foreach (Coroutine waiting in coroutines.ToArray())
+                        {
+                            if (!waiting.m_Done && waiting.m_Wait == co)
+                                Advance(waiting);
+                        }
                         return;
                     }
                     continue;
@@ -564,7 +565,7 @@ namespace UnityEngine
         {
             foreach (Component c in components.ToArray())
             {
-                if (c.m_Started && c.m_EnabledCalled && !c.m_Destroyed && c is MonoBehaviour && HasMethod(c, message))
+                if (c.m_Started && c.m_EnabledCalled && !c.m_Destroyed && c is MonoBehaviour)
                     CallMessage(c, message);
             }
         }
@@ -632,20 +633,9 @@ namespace UnityEngine
             {
                 if (go.IsAsset)
                     continue;
-                foreach (Component c in go.m_Components)
-                {
-                    if (!c.m_Destroyed)
-                        CallMessage(c, "OnDestroy");
-                    if (c is MonoBehaviour)
-                        ((MonoBehaviour)c).m_Coroutines.Clear();
-                    c.m_Destroyed = true;
-                }
+                foreach (Component c in go.m_Components.ToArray())
+                    Finish(c);
                 go.m_Destroyed = true;
-            }
-            foreach (GameObject go in gameObjects)
-            {
-                if (!go.m_Destroyed && go.m_Transform.m_Parent != null && go.m_Transform.m_Parent.m_Destroyed)
-                    go.m_Transform.m_Parent.m_Children.Remove(go.m_Transform);
             }
             coroutines.Clear();
             pendingDestroys.Clear();

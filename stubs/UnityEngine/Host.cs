@@ -33,7 +33,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Destroys every scene object (OnDestroy is sent, nothing else) and resets the clock; scenes, prefabs and resources stay registered.</summary>
+        /// <summary>Destroys every scene object (OnDestroy is sent to the scripts that woke, nothing else) and resets the clock; scenes, prefabs and resources stay registered.</summary>
         public static void Reset()
         {
             Engine.Reset();
@@ -92,12 +92,7 @@ namespace UnityEngine
                 foreach (Component c in Engine.components.ToArray())
                 {
                     if (c is MonoBehaviour && !c.m_Destroyed && c.m_GameObject.activeInHierarchy)
-                    {
-                        if (argument == null)
-                            Engine.CallMessage(c, message);
-                        else
-                            Engine.CallMessage(c, message, argument);
-                    }
+                        Engine.CallMessage(c, message, argument);
                 }
             });
         }
@@ -136,35 +131,27 @@ namespace UnityEngine
 
     public static class Time
     {
-        static float s_TimeScale = 1f;
-
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float timeScale { get; set; } = 1f;
 
-        public static float timeScale
-        {
-            get { return s_TimeScale; }
-            set { s_TimeScale = value; }
-        }
+        /// <summary>FixedUpdate runs once a frame here, so its step is the frame's scaled step.</summary>
+        public static float fixedDeltaTime { get; private set; } = 0.02f;
 
         internal static void Advance(float dt)
         {
-            deltaTime = dt * s_TimeScale;
+            deltaTime = dt * timeScale;
             fixedDeltaTime = deltaTime;
             time += deltaTime;
-            unscaledTime += dt;
             realtimeSinceStartup += dt;
         }
 
         internal static void ResetClock()
         {
-            s_TimeScale = 1f;
+            timeScale = 1f;
             deltaTime = 0f;
             time = 0f;
-            unscaledTime = 0f;
             realtimeSinceStartup = 0f;
             fixedDeltaTime = 0.02f;
         }

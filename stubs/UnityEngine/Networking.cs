@@ -224,6 +224,12 @@ namespace UnityEngine.Networking
                 conn.m_Socket = socket;
                 lock (s_Connections)
                 {
+                    if (s_Listener != listener)
+                    {
+                        // Accepted while the server shut down.
+                        socket.Close();
+                        return;
+                    }
                     s_Connections[conn.connectionId] = conn;
                 }
                 conn.Raise(s_Handlers, MsgType.Connect, new byte[0], null);
@@ -254,13 +260,13 @@ namespace UnityEngine.Networking
         /// <summary>Stops listening and closes every connection (the clients see a Disconnect).</summary>
         public static void Shutdown()
         {
-            if (s_Listener != null)
-            {
-                s_Listener.Stop();
-                s_Listener = null;
-            }
             lock (s_Connections)
             {
+                if (s_Listener != null)
+                {
+                    s_Listener.Stop();
+                    s_Listener = null;
+                }
                 foreach (NetworkConnection conn in s_Connections.Values)
                 {
                     conn.Close();
@@ -480,14 +486,15 @@ namespace UnityEngine.Networking
             {
                 return address;
             }
-            foreach (IPAddress a in Dns.GetHostAddresses(host))
+            IPAddress[] addresses = Dns.GetHostAddresses(host);
+            foreach (IPAddress a in addresses)
             {
                 if (a.AddressFamily == AddressFamily.InterNetwork)
                 {
                     return a;
                 }
             }
-            return Dns.GetHostAddresses(host)[0];
+            return addresses[0];
         }
     }
 }

@@ -29,11 +29,6 @@ namespace UnityEngine
             set { m_Name = value; }
         }
 
-        internal void NewInstanceId()
-        {
-            m_InstanceId = nextInstanceId++;
-        }
-
         static bool IsNull(Object o)
         {
             return (object)o == null || o.m_Destroyed;
@@ -75,7 +70,7 @@ namespace UnityEngine
         internal Object CloneShallow()
         {
             Object copy = (Object)MemberwiseClone();
-            copy.NewInstanceId();
+            copy.m_InstanceId = nextInstanceId++;
             copy.m_Destroyed = false;
             copy.m_DontDestroyOnLoad = false;
             return copy;
@@ -295,12 +290,7 @@ namespace UnityEngine
             foreach (Component c in new List<Component>(m_Components))
             {
                 if (c is MonoBehaviour && !c.m_Destroyed)
-                {
-                    if (value == null)
-                        Engine.CallMessage(c, methodName);
-                    else
-                        Engine.CallMessage(c, methodName, value);
-                }
+                    Engine.CallMessage(c, methodName, value);
             }
         }
 

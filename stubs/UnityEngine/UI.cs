@@ -70,7 +70,14 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        public float fillAmount = 1f;
+        private float m_FillAmount = 1f;
+
+        /// <summary>Kept within 0..1, as the engine does.</summary>
+        public float fillAmount
+        {
+            get { return m_FillAmount; }
+            set { m_FillAmount = Mathf.Clamp01(value); }
+        }
     }
 
     public class RawImage : Graphic

@@ -137,7 +137,7 @@ namespace BRANODEX.MoreGames
                     if (rating < i + 1)
                     {
                         Image star = child.GetChild(i + 5).GetComponent<Image>();
-                        if ((i - rating) >= 0)
+                        if ((i - rating) >= 1)
                         {
                             star.fillAmount = 0;
                         }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 namespace Coredian.Utils
@@ -11,14 +10,12 @@ namespace Coredian.Utils
 	public static class ReflectionUtility
 	{
 		/// <summary>
-		/// This method creates an object of the type with the given full name (else simple name),
-		/// searched in the loaded assemblies; null if there is no such type.
+		/// This method creates an object of the type with the given full name, searched in the loaded
+		/// assemblies; null if there is no such type.
 		/// </summary>
 		public static object CreateInstance(string typeName)
 		{
-			Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
-			Type type = assemblies.Select(x => x.GetType(typeName)).FirstOrDefault(x => x != null)
-				?? assemblies.SelectMany(x => x.GetTypes()).FirstOrDefault(x => x.Name == typeName);
+			Type type = AppDomain.CurrentDomain.GetAssemblies().Select(x => x.GetType(typeName)).FirstOrDefault(x => x != null);
 			return type != null ? Activator.CreateInstance(type) : null;
 		}
 	}
