@@ -23,6 +23,14 @@ namespace Tests
 			return obj.activeInHierarchy;
 		}
 
+		// Only the test's own store answer pays for easy mode; the locked button's tap buys it.
+		void UnlockEasyModeThroughStore()
+		{
+			PluginManager.MarkBoughtForTest("easy_mode");
+			Type("tap EasyMode");
+			Assert.True(Shared.IsEasyModeUnlocked());
+		}
+
 		// J1: the labels come from the save, the easy-mode button from its unlock, the reward badges
 		// and the more-games button from the remote parameters.
 		[Theory]
@@ -31,7 +39,12 @@ namespace Tests
 		public void MenuOpensWithSaveAndRemoteParameters(bool easyUnlocked, string remote)
 		{
 			bool rewards = remote.Contains("REWARD");
-			Open(remote, Save("\"Save_DiamondsPath\":1250,\"Save_LastscorePath\":12,\"Save_HighscorePath\":40,\"Save_GamesplayedPath\":3,\"is_easy_mode_unlocked\":" + (easyUnlocked ? 1 : 0)));
+			Open(remote, Save("\"Save_DiamondsPath\":1250,\"Save_LastscorePath\":12,\"Save_HighscorePath\":40,\"Save_GamesplayedPath\":3"));
+			if (easyUnlocked)
+			{
+				UnlockEasyModeThroughStore();
+				EngineHost.Call(() => SceneManager.LoadScene("MainScene"));
+			}
 			Type("wait 1");
 
 			Assert.Equal("1 250", Menu.DiamondsLabel.text);
@@ -87,7 +100,9 @@ namespace Tests
 		[Fact]
 		public void EasyModeTapTogglesModeHighlightAndTheme()
 		{
-			Open(null, Save("\"is_easy_mode_unlocked\":1"));
+			Open(null, Save());
+			UnlockEasyModeThroughStore();
+			Assert.False(Shared.IsEasyModeSelected());
 			Transform highlight = Menu.ModeSelection_Highlight_Basic.transform;
 			Assert.Equal(Menu.ModeSelection_Basic[1].transform.localPosition.y, highlight.localPosition.y);
 
