@@ -93,15 +93,12 @@ public static class NetworkConnector
 }
 
 /// <summary>
-/// Raises the network's events on the main thread, once a frame, and runs the client's and the
-/// server's per-frame work.
+/// Runs the client's and the server's per-frame work.
 /// </summary>
 public class NetworkDispatcher : MonoBehaviour
 {
     void Update()
     {
-        NetworkTransport.Update();
-
         if (NetworkConnector.server != null)
         {
             NetworkConnector.server.Update();

@@ -577,6 +577,8 @@ namespace UnityEngine
             {
                 frame++;
                 Time.Advance(deltaTime);
+                // What the sockets received reaches the scripts' handlers at the start of a frame.
+                Networking.NetworkTransport.Update();
                 RunStarts();
                 CallAll("FixedUpdate");
                 ResumeCoroutines(co => co.m_Wait is WaitForFixedUpdate && co.m_YieldFrame < frame);

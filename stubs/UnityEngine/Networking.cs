@@ -456,7 +456,7 @@ namespace UnityEngine.Networking
     {
         static ConcurrentQueue<Action> s_Events = new ConcurrentQueue<Action>();
 
-        /// <summary>Raises, on the calling thread, what the sockets have received since the last call.</summary>
+        /// <summary>Raises, on the calling thread, what the sockets have received since the last call; the engine calls it at the start of each frame.</summary>
         public static void Update()
         {
             Action action;
