@@ -8,7 +8,7 @@ public enum Achievement_Type
     GC_ACHI_TowerDash_Master,
     GC_ACHI_TowerDash_Imperishable,
     GC_ACHI_TowerDash_Hunter,
-    GC_ACHI_TowerDash_Collector
+    GC_ACHI_DiamondsCollected
 }
 
 /// <summary>
@@ -57,6 +57,6 @@ public class AchievementsManager : MonoBehaviour
     /// </summary>
     public void HandleIncreaseDiamonds()
     {
-        IncreaseProgress(Achievement_Type.GC_ACHI_TowerDash_Collector, 1);
+        IncreaseProgress(Achievement_Type.GC_ACHI_DiamondsCollected, 1);
     }
 }
