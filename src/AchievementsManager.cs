@@ -20,7 +20,7 @@ public class AchievementsManager : MonoBehaviour
 
     /// <summary>
     /// Steps each achievement needs, in the enum's order: multiplayer games for the first four,
-    /// characters for the hunter (reported as a percent), diamonds for the collector.
+    /// characters for the hunter (reported as a percent), diamonds for the last.
     /// </summary>
     static readonly int[] goals = new int[] { 1, 10, 50, 100, 67, 1000 };
 
