@@ -14,6 +14,7 @@ namespace Tests
 	{
 		readonly TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
+		static readonly System.Collections.Generic.List<string> temps = new System.Collections.Generic.List<string>();
 
 		// The save file (a fresh one unless given), the remote parameters and the challenge the
 		// asynchronous multiplayer service holds (JSON texts, none if null); then MainScene opens.
@@ -44,6 +45,7 @@ namespace Tests
 				return null;
 			string path = Path.GetTempFileName();
 			File.WriteAllText(path, text);
+			temps.Add(path);
 			return path;
 		}
 
@@ -85,6 +87,8 @@ namespace Tests
 		public virtual void Dispose()
 		{
 			Console.SetOut(console);
+			temps.ForEach(File.Delete);
+			temps.Clear();
 			string text = output.ToString();
 			Assert.True(!text.Contains("[Error]"), text);
 		}
