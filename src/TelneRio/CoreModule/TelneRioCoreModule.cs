@@ -79,15 +79,15 @@ namespace TelneRio.CoreModule
 		//	Getting smart properties.
 
 		public SmartProperty<int> GetIntProperty(string key) {
-			return GetSmartProperty(key, intSmartProperties, HandleIntPropertyChanged, GetInt(key, 0));
+			return GetSmartProperty(key, intSmartProperties, HandleIntPropertyChanged, k => GetInt(k, 0));
 		}
 
 		public SmartProperty<float> GetFloatProperty(string key) {
-			return GetSmartProperty(key, floatSmartProperties, HandleFloatPropertyChanged, GetFloat(key, 0f));
+			return GetSmartProperty(key, floatSmartProperties, HandleFloatPropertyChanged, k => GetFloat(k, 0f));
 		}
 
 		public SmartProperty<string> GetStringProperty(string key) {
-			return GetSmartProperty(key, stringSmartProperties, HandleStringPropertyChanged, GetString(key, null));
+			return GetSmartProperty(key, stringSmartProperties, HandleStringPropertyChanged, k => GetString(k, null));
 		}
 
 		//	Updating existing property in dictionary, if it already exists.
@@ -106,7 +106,7 @@ namespace TelneRio.CoreModule
 
 		//	Gets smart property from dictionary. If no requested property exists, new object is inserted.
 
-		SmartProperty<T> GetSmartProperty<T>(string key, Dictionary<string, SmartProperty<T>> properties, Action<string, T> valueChangedHandler, T savedValue) {
+		SmartProperty<T> GetSmartProperty<T>(string key, Dictionary<string, SmartProperty<T>> properties, Action<string, T> valueChangedHandler, Func<string, T> savedValue) {
 
 			SmartProperty<T> property;
 
@@ -114,7 +114,7 @@ namespace TelneRio.CoreModule
 			// the same object without stacking subscriptions. The lambda captures key so the
 			// handler knows which entry changed.
 			if (!properties.TryGetValue(key, out property)) {
-				property = new SmartProperty<T>(savedValue);
+				property = new SmartProperty<T>(savedValue(key));
 				properties[key] = property;
 				property.valueChanged += (x) => { valueChangedHandler(key, x); };
 			}
