@@ -17,4 +17,14 @@ public class SettingsMenuController : MonoBehaviour
     {
         GetComponent<PopupController>().Hide(onHidden);
     }
+
+    /// <summary>
+    /// The language button: settings hide while language selection is open.
+    /// </summary>
+    public void LanguageSelection()
+    {
+        MainSceneController main = SharedManager.Instance.MainScene;
+        main.isFromLanguage = true;
+        Hide(main.LanguageSelection);
+    }
 }

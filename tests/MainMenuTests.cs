@@ -60,8 +60,9 @@ namespace Tests
 			Assert.Equal(rewards, Shown(Menu.MoreGamesObject));
 		}
 
-		// J2: characters -> store -> back key -> menu; settings -> language -> back -> settings ->
-		// characters -> back button -> menu; the chosen language survives a restart.
+		// J2: characters -> store -> back key -> menu; settings -> language (settings hidden) -> back ->
+		// settings -> characters -> back button -> menu; settings -> language -> characters -> back key
+		// -> menu; the chosen language survives a restart.
 		[Fact]
 		public void ScreensOpenFromEachOtherAndBackReturns()
 		{
@@ -79,6 +80,7 @@ namespace Tests
 
 			Type("tap Settings", "tap LanguageSelection", "tap SelectLanguage 3");
 			Assert.True(Shown(Menu.LanguageSelectionContainer));
+			Assert.False(Shown(Menu.SettingsMenuContainer));
 			Assert.Equal("German", Menu.LanguageSelectionContainer.GetComponent<LanguageSelectionMenuController>().CurrentLanguageLabel.text);
 			Type("back");
 			Assert.False(Shown(Menu.LanguageSelectionContainer));
@@ -88,6 +90,9 @@ namespace Tests
 			Assert.True(Shown(Menu.GetCharactersContainer));
 			Type("tap BackFromGetCharacters");
 			Assert.False(Shown(Menu.GetCharactersContainer));
+			Assert.True(Menu.MainMenuContent_Basic.IsVisible);
+			Type("tap Settings", "tap LanguageSelection", "tap GetCharacters", "back");
+			Assert.False(Shown(Menu.SettingsMenuContainer));
 			Assert.True(Menu.MainMenuContent_Basic.IsVisible);
 
 			string restarted = Save();

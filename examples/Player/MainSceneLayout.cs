@@ -128,7 +128,7 @@ public static class MainSceneLayout
         main.SettingsMenuContainer.AddComponent<SettingsMenuController>();
         GameObject settings = Window("MenuNav_SETTINGS_MENU", main.SettingsMenuContainer, WindowType.SETTINGS_MENU);
         main.MenuNav_SETTINGS_MENU = settings;
-        Button("Settings_Language", settings, 0f, 3f, "LANGUAGE", "LanguageSelection");
+        Button("Settings_Language", settings, 0f, 3f, "LANGUAGE", "LanguageSelection", main.SettingsMenuContainer);
         main.FacebookBirbs = new[] { Birb("FacebookBirb", facebook), Birb("Settings_FacebookBirb", Button("Settings_Facebook", settings, -3f, 1.5f, "LIKE", "FaceboolLike")) };
         main.TwitterBirbs = new[] { Birb("TwitterBirb", twitter), Birb("Settings_TwitterBirb", Button("Settings_Twitter", settings, 0f, 1.5f, "FOLLOW", "TwitterFollow")) };
         main.RateMeBirbs = new[] { Birb("RateMeBirb", rateMe), Birb("Settings_RateMeBirb", Button("Settings_RateMe", settings, 3f, 1.5f, "RATE ME", "RateMe")) };

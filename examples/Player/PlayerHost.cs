@@ -145,6 +145,17 @@ public static class PlayerHost
             method = target.Substring(dot + 1);
         }
 
+        // A shown button with that handler is pressed as the player presses it.
+        MenuNavButton button = EngineHost.AllObjects
+            .Where(o => o.activeInHierarchy && typeName == null && argument == null)
+            .Select(o => o.GetComponent<MenuNavButton>())
+            .FirstOrDefault(b => b != null && b.Handler == method);
+        if (button != null)
+        {
+            EngineHost.Call(button.Activate);
+            return;
+        }
+
         IEnumerable<MonoBehaviour> scripts = EngineHost.AllObjects
             .Where(o => o.activeInHierarchy)
             .SelectMany(o => o.GetComponents<MonoBehaviour>())
