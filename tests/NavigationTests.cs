@@ -10,19 +10,20 @@ namespace Tests
 		// The button the highlight stands over, or null when it is hidden.
 		static string Highlighted()
 		{
-			GameObject highlight = MenuNavManager.Instance.buttonHighlight;
+			GameObject highlight = ButtonManager.Instance.highlightController.gameObject;
 			if (!highlight.activeInHierarchy)
 			{
 				return null;
 			}
 			Vector3 at = highlight.transform.position;
-			Assert.Equal(at, ButtonManager.Instance.highlightController.transform.position);
+			Assert.Equal(at, MenuNavManager.Instance.buttonHighlight.transform.position);
 			return UnityEngine.Object.FindObjectsOfType<MenuNavButton>().Single(b => b.ButtonBounds.center == at).name;
 		}
 
 		// J16: attaching a pad lights the main menu's default button; directions move to the
 		// neighbour by layout and no further than the last; the action activates the selected
-		// button; the Apple TV remote flags do the same; detaching turns the highlight off.
+		// button; the Apple TV remote flags do the same; detaching turns the highlight off, and with
+		// no pad a window change leaves it hidden.
 		[Fact]
 		public void PadMovesHighlightByLayoutAndActivates()
 		{
@@ -49,6 +50,9 @@ namespace Tests
 			InputManager.IsAppleTVInput = false;
 
 			Type("pad detach");
+			Assert.Null(Highlighted());
+			Assert.Contains("[Player] no pad attached", Type("pad up"));
+			Type("tap HostAGame");
 			Assert.Null(Highlighted());
 		}
 	}

@@ -186,11 +186,12 @@ public static class MainSceneLayout
         main.screenshotCamera = Obj("ScreenshotCamera", main.ScreenShotContent).AddComponent<Camera>();
 
         // Pad navigation over the windows above.
+        // The highlight system shows ButtonHighlight; the frame under it follows the selected button.
         GameObject highlight = Obj("ButtonHighlight", null, 0f, 0f, false);
         GameObject navObject = Obj("MenuNavManager");
         MenuNavManager nav = navObject.AddComponent<MenuNavManager>();
         nav.buttonHighlight = highlight;
-        nav.highLightControler = highlight.AddComponent<HighlightController>();
+        nav.highLightControler = Obj("ButtonHighlightFrame", highlight, 0f, 0f, false).AddComponent<HighlightController>();
         navObject.AddComponent<ButtonManager>().highlightController = nav.highLightControler;
         nav.windows = windows;
         nav.defaultWindow = main.MenuNav_MAIN_MENU.GetComponent<MenuNavWindow>();

@@ -211,6 +211,12 @@ public static class PlayerHost
 
     static void Pad(string command)
     {
+        if (command != "attach" && pad == null)
+        {
+            Console.WriteLine("[Player] no pad attached");
+            return;
+        }
+
         switch (command)
         {
             case "attach":
@@ -219,6 +225,7 @@ public static class PlayerHost
                 return;
             case "detach":
                 InputManager.DetachDevice(pad);
+                pad = null;
                 return;
             case "action":
                 pad.PressAction1();
