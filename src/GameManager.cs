@@ -82,6 +82,7 @@ public class GameManager : MonoBehaviour
 
             for (int i = 0; i < count; i++)
             {
+                reportedScores[i] = -1; // nothing told yet, so the round's first score goes out
                 CharacterBase player = SharedManager.Instance.CreateCharacter(SharedManager.Instance.SelectedPlayer, PlayersContainer, false, i);
                 player.transform.localPosition = new Vector3((i - (count - 1) * 0.5f) * 0.8f, 0f, 0f);
                 players.Add(player);

@@ -53,7 +53,7 @@ namespace Tests
 			return false;
 		}
 
-		// J15: this process is the phone, a second process of the start hosts the game.
+		// J15: this process is the phone, a second process of the start hosts two rounds.
 		[Fact]
 		public void PhoneFindsTheHostJoinsPlaysAndIsBackInTheMenuWhenTheHostGoesAway()
 		{
@@ -98,6 +98,11 @@ namespace Tests
 				host.StandardInput.WriteLine("hit Obstacle2");
 				Assert.True(Until(() => lost != null && Text("Status") == "Wait for the game\nto start", host), "died, game ended");
 				Assert.Equal("You Lost!\nWait for the game to finish", lost);
+
+				// Round 2, once the host is hosting again: the phone hears its score from the start.
+				host.StandardInput.WriteLine("wait 5");
+				host.StandardInput.WriteLine("tap HostGameMenuController.StartGame");
+				Assert.True(Until(() => Text("Status") == "" && Text("ClientScore") == ": 0", host), "round 2 starts at 0");
 
 				// The host goes away: back to the main menu.
 				host.StandardInput.WriteLine("quit");
