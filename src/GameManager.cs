@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Text;
 using UnityEngine;
 
 /// <summary>
@@ -21,12 +22,6 @@ public class GameManager : MonoBehaviour
     public static string GhostPrimaryDATA = null;
     public static string GhostAdditionalDATA = null;
     public static bool IsImmortal = false;
-
-    /// <summary>
-    /// The last round recorded while RecordGhost, in the ghost data format, set at its game over.
-    /// </summary>
-    public static string LastRecordedPrimaryDATA = null;
-    public static string LastRecordedAdditionalDATA = null;
 
     public static GameManager Instance { get; private set; }
 
@@ -254,8 +249,6 @@ public class GameManager : MonoBehaviour
             if (RecordGhost)
             {
                 recordFrame();
-                LastRecordedPrimaryDATA = formatGhostFrames(recordedFrames);
-                LastRecordedAdditionalDATA = formatGhostInputs(recordedInputs);
             }
 
             int score = localPlayer.HighestScoreReached;
@@ -270,6 +263,12 @@ public class GameManager : MonoBehaviour
             SharedManager.Instance.GamesPlayed = SharedManager.Instance.GamesPlayed + 1;
             MainSceneController.CounterToShowMPReminder++;
             PluginManager.ReportScore(score, SharedManager.Instance.GetCurrentLBID());
+
+            // An asynchronous match's round goes to the service with the ghost recorded in it.
+            if (isRealyMultiplayer)
+            {
+                ZENVINIAHandler.SendRound(formatGhostFrames(recordedFrames), Encoding.UTF8.GetBytes(formatGhostInputs(recordedInputs)), score);
+            }
         }
 
         if (GameOverContainer != null)

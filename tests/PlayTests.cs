@@ -1,8 +1,8 @@
 using System.Globalization;
 using System.Linq;
-using System.Text;
 using UnityEngine;
 using Xunit;
+using ZENVINIA;
 
 namespace Tests
 {
@@ -119,8 +119,9 @@ namespace Tests
 			Assert.Contains("GamesPlayedLabel: : 2", text);
 		}
 
-		// J13: a recorded round keeps its presses and releases and its frames; a ghost set up from
-		// them replays both, never collects, and dies at the end of its frames without ending the round.
+		// J13: a recorded round keeps its presses and releases and its frames; the service's challenge
+		// of that round replays both as a ghost, which never collects and dies at the end of its
+		// frames without ending the round.
 		[Fact]
 		public void GhostReplaysRecordedRound()
 		{
@@ -130,13 +131,12 @@ namespace Tests
 			Assert.Single(UnityEngine.Object.FindObjectsOfType<PlayerController>());
 			Vector3 recordedAt = Player.transform.position;
 			Type("touch", "release", "hit Obstacle1", "wait 2");
-			float[] times = GameManager.LastRecordedAdditionalDATA.Split(';').Select(t => float.Parse(t, CultureInfo.InvariantCulture)).ToArray();
+			float[] times = ZENVINIAManager.Instance.challenge.additionalData.Split(';').Select(t => float.Parse(t, CultureInfo.InvariantCulture)).ToArray();
 			Assert.Equal(4, times.Length);
 			Assert.Equal(0f, times[0]);
 			Assert.Equal(0.5f, times[1], 1);
 
-			EngineHost.Call(() => Shared.StartMultiplayerGame_GHOST(true, GameManager.LastRecordedPrimaryDATA, Encoding.UTF8.GetBytes(GameManager.LastRecordedAdditionalDATA)));
-			Type("wait 1");
+			Type("tap Ghost_MultiplayerClickPublic", "wait 1", "tap ZENVINIAMultiplayerScreen.StartChallenge", "wait 1");
 			PlayerController ghost = UnityEngine.Object.FindObjectsOfType<PlayerController>().First(p => p.IsGhost);
 			Type("touch");
 			Assert.True(ghost.LineController.Line.enabled);

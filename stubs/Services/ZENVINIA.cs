@@ -5,7 +5,8 @@
 // buttons start a match through the game's ZENVINIAHandler.PlayChallengeHandler: a random match (no
 // ghost), or the challenge the service holds, read at Initialize from the JSON file named by the
 // environment variable ZENVINIA_CHALLENGE_PATH ({"opponentName", "score", "primaryData",
-// "additionalData"}: the challenger's ghost data).
+// "additionalData"}: the challenger's ghost data). A round the game sends (SendRound) becomes the
+// challenge held, from a placeholder sender (nobody is signed in), and is written to that file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,6 +78,22 @@ public static class ZENVINIAHandler
     {
         Debug.Log("[ZENVINIA] achievement " + type + ": " + value);
         ReportedAchievements[type] = value;
+    }
+
+    /// <summary>
+    /// A finished match round, in the PlayChallenge shape: kept as the challenge held for the
+    /// opponent, and written where ZENVINIA_CHALLENGE_PATH points so that a later start plays it.
+    /// </summary>
+    public static void SendRound(string primaryData, byte[] additionalData, float score)
+    {
+        ZENVINIA.ZENVINIAChallenge round = new ZENVINIA.ZENVINIAChallenge { opponentName = "Player", score = score, primaryData = primaryData, additionalData = Encoding.UTF8.GetString(additionalData) };
+        Debug.Log("[ZENVINIA] round received: score " + score + ", " + primaryData.Split(';').Length + " ghost frames");
+        ZENVINIA.ZENVINIAManager.Instance.challenge = round;
+        string path = Environment.GetEnvironmentVariable(ChallengePathVariable);
+        if (!string.IsNullOrEmpty(path))
+        {
+            File.WriteAllText(path, JsonSerializer.Serialize(round));
+        }
     }
 
     public static void ShowMultiplayerScreen()
