@@ -130,9 +130,9 @@ public static class PlayerHost
     }
 
     /// <summary>
-    /// Calls a button's handler on the scene's scripts, as a tk2d button does: "Method" looks in the
-    /// scene controller first, "Type.Method" in that script; an argument is passed to a handler that
-    /// takes an int or a string.
+    /// Calls a button's handler on the scene's scripts, as a tk2d button does: "Method" presses a shown
+    /// button with that handler, or else looks in the scene controller first; "Type.Method" looks in
+    /// that script; an argument is passed to a handler that takes an int or a string.
     /// </summary>
     static void Tap(string target, string argument)
     {
@@ -145,12 +145,11 @@ public static class PlayerHost
             method = target.Substring(dot + 1);
         }
 
-        // A shown button with that handler is pressed as the player presses it.
         MenuNavButton button = EngineHost.AllObjects
-            .Where(o => o.activeInHierarchy && typeName == null && argument == null)
+            .Where(o => o.activeInHierarchy)
             .Select(o => o.GetComponent<MenuNavButton>())
             .FirstOrDefault(b => b != null && b.Handler == method);
-        if (button != null)
+        if (button != null && typeName == null && argument == null)
         {
             EngineHost.Call(button.Activate);
             return;
