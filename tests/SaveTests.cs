@@ -3,6 +3,7 @@ using System.IO;
 using Coredian;
 using Coredian.Data;
 using Coredian.Save;
+using TelneRio;
 using UnityEngine;
 using Xunit;
 using static Tests.GameSession;
@@ -37,6 +38,9 @@ namespace Tests
 			Assert.Equal(40, save.GetInt("best", "playerPrefs"));
 			Assert.Equal(7, save.GetInt("unsaved", 7));
 			Assert.Equal("none", save.GetString("unsaved", "none"));
+			Saver saver = new Saver();
+			saver.SetInt("plain", 9);
+			Assert.Equal(9, saver.GetInt("plain", "playerPrefs"));
 
 			SmartProperty<int> streak = save.GetIntProperty("streak");
 			int notified = 0;

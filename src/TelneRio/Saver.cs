@@ -34,6 +34,7 @@ namespace TelneRio
             // Only PlayerPrefs is registered here, under "playerPrefs"; subclasses may replace the
             // whole table.
             providers["playerPrefs"] = new SaveLoadPlayerPrefsProvider();
+            defaultProvider = providers["playerPrefs"];
 		}	
 
 		//	Methods

@@ -27,6 +27,10 @@ namespace TelneRio.CoreModule
 
 		SaveLoadConfig saveLoadConfig;
 
+		// True while a Set* override brings a property in line: the value is already stored, so
+		// the property's handler does not write it again (to the default provider).
+		bool updatingSmartProperty;
+
 		public TelneRioCoreModule() : base()
 		{
 			intSmartProperties = new Dictionary<string, SmartProperty<int>> ();
@@ -99,7 +103,12 @@ namespace TelneRio.CoreModule
 				// Equal values leave the property untouched, so an unchanged write does not pass
 				// through the Value setter.
 				if (!Equals(property.Value, value)) {
-					property.Value = value;
+					updatingSmartProperty = true;
+					try {
+						property.Value = value;
+					} finally {
+						updatingSmartProperty = false;
+					}
 				}
 			}
 		}
@@ -116,7 +125,7 @@ namespace TelneRio.CoreModule
 			if (!properties.TryGetValue(key, out property)) {
 				property = new SmartProperty<T>(savedValue(key));
 				properties[key] = property;
-				property.valueChanged += (x) => { valueChangedHandler(key, x); };
+				property.valueChanged += (x) => { if (!updatingSmartProperty) valueChangedHandler(key, x); };
 			}
 
 			return property;
