@@ -233,7 +233,7 @@ namespace PelviNix
 					if(loggerConfig.Categories == null
 						||
 						loggerConfig.Categories.Length == 0
-						|| loggerConfig.Categories.Any(x => categories.Contains(x)))
+						|| (categories != null && loggerConfig.Categories.Any(x => categories.Contains(x))))
 					{
 						// It is safe to print!
 						return true;
