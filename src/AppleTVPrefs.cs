@@ -216,7 +216,7 @@ public class AppleTVPrefs {
 	{
 		if(Application.isEditor)
 		{
-			return 0;
+			return defaultValue;
 		}
 		return _GetIntNative(key, defaultValue);
 	}
@@ -237,7 +237,7 @@ public class AppleTVPrefs {
 	{
 		if(Application.isEditor)
 		{
-			return string.Empty;
+			return defaultValue;
 		}
 		return _GetStringNative(key, defaultValue);
 	}
@@ -258,7 +258,7 @@ public class AppleTVPrefs {
 	{
 		if(Application.isEditor)
 		{
-			return 0;
+			return defaultValue;
 		}
 		return _GetFloatNative(key, defaultValue);
 	}

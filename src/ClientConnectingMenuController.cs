@@ -138,6 +138,7 @@ public class ClientConnectingMenuController : MonoBehaviour
     public void ShowNoGameAvailable()
     {
         isConnectingVisible = false;
+        NoGamesAvailablePopup.Show();
         NoGamesAvailablePopupConnectingContent.SetActive(false);
     }
 

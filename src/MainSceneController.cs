@@ -153,6 +153,18 @@ public class MainSceneController : MonoBehaviour
         Setup();
     }
 
+    void OnDestroy()
+    {
+        // The save manager and the plugin outlive this scene: a destroyed menu is not called again.
+        if (SaveLoadManager.Instance != null)
+        {
+            SaveLoadManager.Instance.onCloudLoaded -= upDateStart;
+        }
+
+        PluginManager.PluginManagerIsReadyEvent -= updateAllBirbs;
+        PluginManager.PluginManagerIsReadyEvent -= updateMoreStuff;
+    }
+
     void OnApplicationPause(bool pause)
     {
         if (pause)
@@ -566,10 +578,9 @@ public class MainSceneController : MonoBehaviour
                 }
                 else
                 {
-                    ZENVINIAHandler.ZENVINIAInitializedEvent += () =>
-                    {
-                        ZENVINIAHandler.AllowPushStartsGame(true);
-                    };
+                    // Subscribed once, however often the menu shows before the service is ready.
+                    ZENVINIAHandler.ZENVINIAInitializedEvent -= allowPushStartsGame;
+                    ZENVINIAHandler.ZENVINIAInitializedEvent += allowPushStartsGame;
                 }
             };
 
@@ -598,6 +609,11 @@ public class MainSceneController : MonoBehaviour
         toggleBottomBarSettings(true);
 
         handleCurrentRotationItem();
+    }
+
+    static void allowPushStartsGame()
+    {
+        ZENVINIAHandler.AllowPushStartsGame(true);
     }
 
     private void handleHighScoreBadge()

@@ -109,9 +109,6 @@ using InControl;
 				//got a proper device from inControl
 				inputDevice = InputManager.ActiveDevice;
 				filteredDirection.Filter(inputDevice.Direction, Time.deltaTime);
-				// The filtered result is replaced by the raw device direction, so the WasPressed
-				// checks below read the device's own control.
-				filteredDirection = inputDevice.Direction;
 
 
 				if( inputDevice.Action1.WasPressed == true ){

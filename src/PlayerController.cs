@@ -369,7 +369,8 @@ public class PlayerController : MonoBehaviour
         {
             this.isGhostFinished = true;
             touchUpAction();
-            Dead();
+            if (!IsDead)
+                Dead();
             return ghostData[0];
         }
         return ghostData[index];

@@ -1071,7 +1071,7 @@ public class SharedManager : MonoBehaviour
 
     public void HandleAchievementGetCharacters()
     {
-        int nrOfUnlocked = 1;
+        int nrOfUnlocked = 0;
         for (int i = 0; i < 67; i++)
         {
             if (IsPlayerUnlocked(i))

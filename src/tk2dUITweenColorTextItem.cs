@@ -59,17 +59,11 @@ public class tk2dUITweenColorTextItem : tk2dUIBaseItemControl
         if (uiItem)
         {
             uiItem.OnDown -= ButtonDown;
-            // The flags must match their values at OnEnable, or a different handler is removed.
+            // Both are removed, so a mode changed since OnEnable leaves no handler behind.
             if (canButtonBeHeldDown)
             {
-                if (useOnReleaseInsteadOfOnUp)
-                {
-                    uiItem.OnRelease -= ButtonUp;
-                }
-                else
-                {
-                    uiItem.OnUp -= ButtonUp;
-                }
+                uiItem.OnRelease -= ButtonUp;
+                uiItem.OnUp -= ButtonUp;
             }
         }
     }

@@ -67,6 +67,12 @@ namespace Tests
 			Assert.Null(Text("ConnectingText"));
 			Assert.Equal("No game found", Text("NoGameFoundBody"));
 
+			// Closed, a search of its own shows the same notice after 3 s.
+			Type("tap CloseNoGamesAvailablePopupClick", "tap ClientConnectingMenuController.StartSearchingGame");
+			Assert.Null(Text("NoGameFoundBody"));
+			Type("wait 3");
+			Assert.Equal("No game found", Text("NoGameFoundBody"));
+
 			string lost = null;
 			NetworkConnector.client.onPlayerDiedRecieved += () => lost = Text("Status");
 

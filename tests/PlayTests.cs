@@ -96,7 +96,9 @@ namespace Tests
 		[Fact]
 		public void ObstacleEndsRoundAndMenuShowsScores()
 		{
-			StartRound();
+			Open();
+			TextMesh firstMenuScore = Find("YourScoreLabel").GetComponent<TextMesh>();
+			Type("tap SingePlayer", "wait 1");
 			Type("touch", "trigger ScoreLane2", "hit Obstacle3");
 			Assert.True(Player.IsDead);
 			Assert.True(GameManager.Instance.IsGameFinished);
@@ -109,6 +111,8 @@ namespace Tests
 			Assert.Equal(1, MainSceneController.CounterToShowMPReminder);
 			Assert.Equal(2, PluginManager.ReportedScores["GC_TowerDash_NormalMode"]);
 			Assert.True(Find("HighScoreBadge").activeInHierarchy);
+			// The first menu, destroyed with its scene, is not updated when the new one loads the save.
+			Assert.Equal(": 0", firstMenuScore.text);
 
 			string text = Type("tap SingePlayer", "wait 1", "touch", "hit Obstacle1", "wait 2", "show");
 			Assert.Equal(0, Shared.LastScore);

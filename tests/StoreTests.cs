@@ -91,7 +91,7 @@ namespace Tests
 			Shared.SetPlayerLockState(7, true);
 
 			Assert.Equal(new[] { "Leaderboard GC_TowerDash_NormalMode", "Achievements", "MoreGames", "RedeemCode", "ReviewPage ", "Leaderboard GC_TowerDash_EasyMode" }, PluginManager.Shown);
-			Assert.Equal(5f / 67f * 100f, PluginManager.ReportedAchievements["GC_ACHI_TowerDash_Hunter"], 3);
+			Assert.Equal(4f / 67f * 100f, PluginManager.ReportedAchievements["GC_ACHI_TowerDash_Hunter"], 3);
 		}
 
 		// J8: lock states, prices and the selection; tapping buys an affordable character and
