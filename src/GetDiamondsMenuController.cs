@@ -57,7 +57,7 @@ public class GetDiamondsMenuController : MonoBehaviour
 
         // Left and right buttons sit symmetrically: ±2.59 leaves room between them for the video
         // button, ±1.15 closes the gap when no video is offered.
-        LeftBtnContent.transform.localPosition = new Vector3(visible ? -2.59f : -1.15f, LeftBtnContent.transform.localPosition.y, LeftBtnContent.transform.localPosition.z);
+        LeftBtnContent.transform.localPosition = new Vector3(visible ? -videoAvailableX : -videoNoAvailableX, LeftBtnContent.transform.localPosition.y, LeftBtnContent.transform.localPosition.z);
         RightBtnContent.transform.localPosition = new Vector3(visible ? videoAvailableX : videoNoAvailableX, RightBtnContent.transform.localPosition.y, RightBtnContent.transform.localPosition.z);
     }
 
