@@ -867,7 +867,7 @@ public class MainSceneController : MonoBehaviour
         //get proper character data
 
         GameObject prefab = Resources.Load<GameObject>(string.Format("Prefabs/Characters/_FullCharacters/Character_Full_{0}", message.value.ToString("D3")));
-        GameObject avatar = (GameObject)Instantiate<GameObject>(prefab);
+        GameObject avatar = Instantiate<GameObject>(prefab);
         avatar.transform.parent = ClientAvatarContainer.transform;
         avatar.transform.localPosition = Vector3.zero;
     }
@@ -1537,7 +1537,7 @@ public class MainSceneController : MonoBehaviour
 
         GameObject avatarPrefab = Resources.Load<GameObject>(string.Format("Prefabs/Characters/_FullCharacters/Character_Full_{0}", SharedManager.Instance.SelectedPlayer.ToString("D3")));
 
-        GameObject avatar = (GameObject)Instantiate<GameObject>(avatarPrefab);
+        GameObject avatar = Instantiate<GameObject>(avatarPrefab);
         avatar.transform.parent = CharacterContainer.transform;
         avatar.transform.localPosition = Vector3.zero;
 
