@@ -464,7 +464,7 @@ public class MainSceneController : MonoBehaviour
     private void setupEasyModeTypeBackground()
     {
         SharedManager.Instance.UpdateColorController();
-        LineRendererUIMaterial.color = ColorController.PickThemeColor((ColorTheme)(SharedManager.Instance.IsEasyModeSelected() ? 1 : 0), ColorAccent.Main);
+        LineRendererUIMaterial.color = ColorController.PickThemeColor(SharedManager.Instance.IsEasyModeSelected() ? ColorTheme.Easy : ColorTheme.Normal, ColorAccent.Main);
     }
 
     public void SetupScore()
