@@ -10,9 +10,9 @@ public class ImmortalManagerHelper : MonoBehaviour
         // exists.
         if (GameObject.Find("ImmortalManager") == null)
         {
-            GameObject obj = Instantiate(immortalPrefab) as GameObject;
-            obj.name = "ImmortalManager";
-            DontDestroyOnLoad(obj);
+            GameObject immortalManager = Instantiate(immortalPrefab);
+            immortalManager.name = "ImmortalManager";
+            DontDestroyOnLoad(immortalManager);
         }
 
         // The helper removes itself either way.
