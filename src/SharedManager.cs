@@ -1173,8 +1173,6 @@ public class SharedManager : MonoBehaviour
 
     public CharacterBase CreateCharacter(int index, GameObject container, bool isUI = false, int connectedPlayerIndex = -1)
     {
-        int trueIndex = (index);
-
         CharacterBase player = Instantiate(isUI ? CharacterBaseUIPrefab : CharacterBasePrefab);
 
 
@@ -1184,7 +1182,7 @@ public class SharedManager : MonoBehaviour
         }
         else
         {
-            player.Init(trueIndex, isUI, false, connectedPlayerIndex);
+            player.Init(index, isUI, false, connectedPlayerIndex);
         }
 
         player.transform.parent = container.transform;
@@ -1386,7 +1384,7 @@ public class SharedManager : MonoBehaviour
 
     public void UpdateColorController()
     {
-        ColorController.SwitchColor((ColorTheme) (IsEasyModeSelected() ? 1 : 0));
+        ColorController.SwitchColor(IsEasyModeSelected() ? ColorTheme.Easy : ColorTheme.Normal);
     }
 
     void Start()
