@@ -191,7 +191,7 @@ public class AppleTVPrefs {
 	/// <param name='key'>
 	/// Key.
 	/// </param>
-	public static float SetFloat (string key)
+	public static float GetFloat (string key)
 	{
 		if(Application.isEditor)
 		{
