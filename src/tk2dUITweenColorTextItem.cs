@@ -89,7 +89,7 @@ public class tk2dUITweenColorTextItem : tk2dUIBaseItemControl
             // so the new fade gets only the time left.
             if (!internalTweenInProgress)
             {
-                StartCoroutine(ScaleTween());
+                StartCoroutine(ColorTween());
                 internalTweenInProgress = true;
             }
         }
@@ -107,14 +107,14 @@ public class tk2dUITweenColorTextItem : tk2dUIBaseItemControl
             tweenStartingColor = ReferencedTextMesh.color;
             if (!internalTweenInProgress)
             {
-                StartCoroutine(ScaleTween());
+                StartCoroutine(ColorTween());
                 internalTweenInProgress = true;
             }
         }
     }
 
 
-    IEnumerator ScaleTween()
+    IEnumerator ColorTween()
     {
         tweenTimeElapsed = 0.0f;
         while (tweenTimeElapsed < tweenDuration)
@@ -143,7 +143,7 @@ public class tk2dUITweenColorTextItem : tk2dUIBaseItemControl
                 tweenTargetColor = onUpColor;
                 tweenStartingColor = ReferencedTextMesh.color;
 
-                StartCoroutine(ScaleTween());
+                StartCoroutine(ColorTween());
                 internalTweenInProgress = true;
             }
         }
