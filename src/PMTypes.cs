@@ -187,10 +187,7 @@ public enum PMProviderType {
 public struct PMPush {
 	public string text;
 	public string additionalData;
-	/// <summary>
-	/// The @ only makes when a verbatim identifier; the field is named when.
-	/// </summary>
-	public string @when;
+	public string when;
 	public bool isZENVINIA;
 }
 
