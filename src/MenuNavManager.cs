@@ -479,9 +479,9 @@ using InControl;
 			SelectButton(currentWindow.defaultButton);
 		}
 		
-		private void HandleOnDeviceAttached(InputDevice obj) {
+		private void HandleOnDeviceAttached(InputDevice device) {
 			
-			inputDevice = obj;
+			inputDevice = device;
 			padConnected = true;
 			// Whatever the setting, the attached device and padConnected are recorded, so the
 			// system can still be enabled by hand later.
@@ -494,7 +494,7 @@ using InControl;
 		/// Detaching any device turns the highlight system off, even while another pad is still
 		/// connected.
 		/// </summary>
-		private void HandleOnDeviceDetached(InputDevice obj) {
+		private void HandleOnDeviceDetached(InputDevice device) {
 			
 			DisableHighlightSystem();
 			padConnected = false;
