@@ -84,14 +84,14 @@ namespace PelviNix
 		void GenerateCategoriesFromStack(ref string[] categories)
 		{
 			StackTrace st = new StackTrace ();
-			int frameCount = st.FrameCount - 1;
+			int lastFrame = st.FrameCount - 1;
 
-			if (frameCount < 0) 
+			if (lastFrame < 0) 
 			{
 				return;
 			}
 
-			StackFrame sf = st.GetFrame (frameCount);
+			StackFrame sf = st.GetFrame (lastFrame);
 			MethodBase method = sf.GetMethod ();
 			string[] nameSpace = method.DeclaringType.FullName.Split('.');
 
