@@ -8,7 +8,7 @@ namespace Tests
 {
 	public class AsyncMultiplayerTests : GameSession
 	{
-		// J14: the multiplayer tap pays the first-multiplayer reward once, marks multiplayer played
+		// The multiplayer tap pays the first-multiplayer reward once, marks multiplayer played
 		// and opens the service's screen; a random match there records a ghost that goes to the
 		// service with the score at its end, and on a later start that round plays as the challenge.
 		[Fact]

@@ -33,7 +33,7 @@ namespace Tests
 
 	public class CoreTests
 	{
-		// J21: Core.Data.Config holds config.json's tree.
+		// Core.Data.Config holds config.json's tree.
 		[Fact]
 		public void DataConfigHoldsConfigJsonTree()
 		{
@@ -50,7 +50,7 @@ namespace Tests
 			Assert.Null(config.GetContainer("saveLoad/missing"));
 		}
 
-		// J21: a module type named in config replaces the default one; modules are made after the
+		// A module type named in config replaces the default one; modules are made after the
 		// modules they require and are initialized once.
 		[Fact]
 		public void ModuleTypeFromConfigReplacesDefault()

@@ -53,7 +53,7 @@ namespace Tests
 			return false;
 		}
 
-		// J15: this process is the phone, a second process of the start hosts two rounds.
+		// This process is the phone, a second process of the start hosts two rounds.
 		[Fact]
 		public void PhoneFindsTheHostJoinsPlaysAndIsBackInTheMenuWhenTheHostGoesAway()
 		{

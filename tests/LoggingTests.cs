@@ -18,7 +18,7 @@ namespace Tests
 			return output.Split('\n').Single(x => x.Contains(text));
 		}
 
-		// J18: PelviNix.Log prints through UnityOutput, filtered by enabled, priority, severity and
+		// PelviNix.Log prints through UnityOutput, filtered by enabled, priority, severity and
 		// categories, with categories taken from the stack when asked.
 		[Fact]
 		public void LogPrintsToConsoleFilteredByItsConfig()
@@ -67,7 +67,7 @@ namespace Tests
 			}
 		}
 
-		// J19: Core's logger module takes config.json's configuration; a raised severity or a
+		// Core's logger module takes config.json's configuration; a raised severity or a
 		// category filter there changes what prints once the module is initialized again.
 		[Fact]
 		public void CoreLogModuleFollowsConfigJson()

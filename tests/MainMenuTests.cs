@@ -31,7 +31,7 @@ namespace Tests
 			Assert.True(Shared.IsEasyModeUnlocked());
 		}
 
-		// J1: the labels come from the save, the easy-mode button from its unlock, the reward badges
+		// The labels come from the save, the easy-mode button from its unlock, the reward badges
 		// and the more-games button from the remote parameters.
 		[Theory]
 		[InlineData(false, "{\"REWARD_FACEBOOK\":\"25\",\"ENABLE_MORE_GAMES\":\"true\"}")]
@@ -60,7 +60,7 @@ namespace Tests
 			Assert.Equal(rewards, Shown(Menu.MoreGamesObject));
 		}
 
-		// J2: characters -> store -> back key -> menu; settings -> language (settings hidden) -> back ->
+		// Characters -> store -> back key -> menu; settings -> language (settings hidden) -> back ->
 		// settings -> characters -> back button -> menu; settings -> language -> characters -> back key
 		// -> menu; the chosen language survives a restart.
 		[Fact]
@@ -101,7 +101,7 @@ namespace Tests
 			Assert.Equal(3, Shared.CurrentLanguage);
 		}
 
-		// J4: unlocked, the tap toggles the mode, the highlight, the theme and the rope colour.
+		// Unlocked, the tap toggles the mode, the highlight, the theme and the rope colour.
 		[Fact]
 		public void EasyModeTapTogglesModeHighlightAndTheme()
 		{
@@ -124,7 +124,7 @@ namespace Tests
 			Assert.Equal(ColorTheme.Normal, ColorController.CurrentTheme);
 		}
 
-		// J17: with diamonds for character 2 the afford prompt shows; on the next opening it stays
+		// With diamonds for character 2 the afford prompt shows; on the next opening it stays
 		// away, and the reminder, due after MP_REMINDER_INTERVAL games, shows.
 		[Fact]
 		public void AffordPromptShowsOnceThenMultiplayerReminder()

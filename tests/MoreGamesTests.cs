@@ -32,7 +32,7 @@ namespace Tests
 			return entry;
 		}
 
-		// J22: Set shows title, stars and install state; the icon's load result reaches the window
+		// Set shows title, stars and install state; the icon's load result reaches the window
 		// manager; a click logs and opens the store page, or the app once it is installed.
 		[Fact]
 		public void EntryShowsAppAndOpensStoreOrApp()

@@ -20,7 +20,7 @@ namespace Tests
 			return UnityEngine.Object.FindObjectsOfType<MenuNavButton>().Single(b => b.ButtonBounds.center == at).name;
 		}
 
-		// J16: attaching a pad lights the main menu's default button; directions move to the
+		// Attaching a pad lights the main menu's default button; directions move to the
 		// neighbour by layout and no further than the last; the action activates the selected
 		// button; the Apple TV remote flags do the same; detaching turns the highlight off, and with
 		// no pad a window change leaves it hidden.

@@ -12,7 +12,7 @@ namespace Tests
 {
 	public class PartsTests
 	{
-		// J23: messages without a level count as NORMAL; a given level prints when at least LogLevel;
+		// Messages without a level count as NORMAL; a given level prints when at least LogLevel;
 		// warnings pass any level; DEBUG off silences all.
 		[Fact]
 		public void PMLoggerFiltersByLevel()
@@ -36,7 +36,7 @@ namespace Tests
 				output.Split('\n', StringSplitOptions.RemoveEmptyEntries).Select(l => l.TrimEnd('\r')).ToArray());
 		}
 
-		// J24: counters are kept in PlayerPrefs and their running totals reported to the service.
+		// Counters are kept in PlayerPrefs and their running totals reported to the service.
 		[Fact]
 		public void ZENVINIAStatisticsKeepsAndReportsCounters()
 		{
@@ -81,7 +81,7 @@ namespace Tests
 			Assert.Equal(expected.b, actual.b, 3);
 		}
 
-		// J25: a press fades the label to the down colour over tweenDuration, a release fades it back;
+		// A press fades the label to the down colour over tweenDuration, a release fades it back;
 		// when the button cannot be held down, the colour returns to rest on its own.
 		[Fact]
 		public void TweenColorFadesOnPressAndRelease()
@@ -112,7 +112,7 @@ namespace Tests
 			AssertColor(Color.white, text.color);
 		}
 
-		// J26: away from tvOS nothing is stored and every read gives its default.
+		// Away from tvOS nothing is stored and every read gives its default.
 		[Fact]
 		public void AppleTVPrefsAwayFromTvOSGivesDefaults()
 		{
@@ -128,7 +128,7 @@ namespace Tests
 			Assert.Equal(1.5f, AppleTVPrefs.GetFloat("f", 1.5f));
 		}
 
-		// J27: the manager made by the first scene's helper is the one left after the next load.
+		// The manager made by the first scene's helper is the one left after the next load.
 		[Fact]
 		public void ImmortalManagerHelperKeepsOneManagerAcrossLoads()
 		{
@@ -154,7 +154,7 @@ namespace Tests
 			Assert.Null(GameObject.Find("Helper"));
 		}
 
-		// J28: the left stick turns the cube by 500 degrees a second at full deflection.
+		// The left stick turns the cube by 500 degrees a second at full deflection.
 		[Fact]
 		public void CubeControllerTurnsWithStick()
 		{

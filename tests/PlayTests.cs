@@ -20,8 +20,8 @@ namespace Tests
 			get { return GameManager.Instance.GetPlayers[0].Controller; }
 		}
 
-		// J9: single player loads GameScene through ScenesManager; the one manager object goes along.
-		// J10: the first touch starts the round and throws the rope up-left at the nearest obstacle (a
+		// Single player loads GameScene through ScenesManager; the one manager object goes along.
+		// The first touch starts the round and throws the rope up-left at the nearest obstacle (a
 		// moving one, which the rope's end follows), drawn from the left hand; release lets go; the
 		// next throw goes right, from the right hand.
 		[Fact]
@@ -62,7 +62,7 @@ namespace Tests
 			Assert.False(line.enabled);
 		}
 
-		// J11: a diamond adds the level's value (DIAMONS_FOR_LEVEL) and goes; score lanes raise the
+		// A diamond adds the level's value (DIAMONS_FOR_LEVEL) and goes; score lanes raise the
 		// highest score only; a segment raises the level and goes; a higher checkpoint moves the last one;
 		// the high-score lane breaks.
 		[Fact]
@@ -90,7 +90,7 @@ namespace Tests
 			Assert.Contains("DiamondsLabel: 7", text);
 		}
 
-		// J12: an obstacle kills; game over saves last score, best score (the menu's badge shows) and
+		// An obstacle kills; game over saves last score, best score (the menu's badge shows) and
 		// games played, counts towards the reminder, reports the score and goes back to the menu; a
 		// lower second round keeps the best score.
 		[Fact]
@@ -123,7 +123,7 @@ namespace Tests
 			Assert.Contains("GamesPlayedLabel: : 2", text);
 		}
 
-		// J13: a recorded round keeps its presses and releases and its frames; the service's challenge
+		// A recorded round keeps its presses and releases and its frames; the service's challenge
 		// of that round replays both as a ghost, which never collects and dies at the end of its
 		// frames without ending the round.
 		[Fact]

@@ -17,7 +17,7 @@ namespace Tests
 			Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "save-tests-" + Guid.NewGuid() + ".json"));
 		}
 
-		// J20: values go through a named provider and through the default one (config.json's
+		// Values go through a named provider and through the default one (config.json's
 		// "playerPrefs"), smart properties stay in step both ways, and a missing provider is
 		// reported through Core.Exceptions.
 		[Fact]

@@ -6,7 +6,7 @@ namespace Tests
 {
 	public class StoreTests : GameSession
 	{
-		// J3: the store shows the pack amounts and keeps its preset prices; packs, unlock all and
+		// The store shows the pack amounts and keeps its preset prices; packs, unlock all and
 		// locked easy mode reach the store, which answers unpaid: nothing changes.
 		[Theory]
 		[InlineData("{}", "500", "10 000")]
@@ -48,7 +48,7 @@ namespace Tests
 			Assert.True(Shared.IsEasyModeUnlocked());
 		}
 
-		// J5: like and follow pay when the player comes back more than 5 s later, rate me at once;
+		// Like and follow pay when the player comes back more than 5 s later, rate me at once;
 		// each once, and their badges hide.
 		[Fact]
 		public void SocialRewardsPayOnceAndHideBadges()
@@ -67,7 +67,7 @@ namespace Tests
 			Assert.True(menu.FacebookBirbs.Concat(menu.TwitterBirbs).Concat(menu.RateMeBirbs).All(b => !b.Badge.activeSelf));
 		}
 
-		// J6: no video: the badge hides and the tap grants nothing.
+		// No video: the badge hides and the tap grants nothing.
 		[Fact]
 		public void NoVideoHidesBadgeAndGrantsNothing()
 		{
@@ -79,7 +79,7 @@ namespace Tests
 			Assert.Equal(0, Shared.Diamonds);
 		}
 
-		// J7: the pages reach the plugin stand-in, the leaderboard of the current mode; unlocking a
+		// The pages reach the plugin stand-in, the leaderboard of the current mode; unlocking a
 		// character reports the hunter achievement.
 		[Fact]
 		public void ServicesReachThePluginAndReportProgress()
@@ -94,7 +94,7 @@ namespace Tests
 			Assert.Equal(4f / 67f * 100f, PluginManager.ReportedAchievements["GC_ACHI_TowerDash_Hunter"], 3);
 		}
 
-		// J8: lock states, prices and the selection; tapping buys an affordable character and
+		// Lock states, prices and the selection; tapping buys an affordable character and
 		// selects it, an unaffordable one leads to the store.
 		[Theory]
 		[InlineData("{}", "250", "500")]
