@@ -5,7 +5,7 @@
 // asks the named server address every broadcastInterval instead, and the server answers each ask
 // with its broadcastData. Sockets run on background threads; what they receive is queued, and
 // NetworkTransport.Update() raises it on the calling thread. Unity pumps its network each frame
-// inside the engine; here the game's own per-frame hook calls NetworkTransport.Update().
+// inside the engine; here the engine stand-in calls NetworkTransport.Update() at each frame's start.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
