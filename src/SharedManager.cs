@@ -1082,7 +1082,7 @@ public class SharedManager : MonoBehaviour
 
         AchievementsManager.Instance.ReportProgress(
                    Achievement_Type.GC_ACHI_TowerDash_Hunter,
-                   (((float)nrOfUnlocked) / 67f) * 100f);
+                   (nrOfUnlocked / 67f) * 100f);
     }
 
     public void SetPlayerLockState(int index, bool value, bool reportAchivement = true)
